@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using LitJson;
 
 //游戏界面
 public partial class GameLayout : PanelBase

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LitJson;
 using System.Collections.Generic;
 using System.Threading;
 public partial class GameLayout : PanelBase

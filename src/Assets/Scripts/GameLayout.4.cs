@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using LitJson;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

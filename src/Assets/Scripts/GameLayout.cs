@@ -1,6 +1,3 @@
-using CG.Protocol.Lobby.Client;
-using CG.Protocol.World.Client;
-using CG.Protocol.World.Server;
 using DG.Tweening;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,7 +1,7 @@
 using UnityEngine.UI;
 using UnityEngine;
 
-public class GameLayout : PanelBase {
+public partial class GameLayout : PanelBase {
     public void ReceiveSound(ProtocolBase protoBase) {
         int start = 0;
         ProtocolBytes protocol = (ProtocolBytes)protoBase;

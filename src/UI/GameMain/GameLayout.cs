@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using LitJson;
-using DG.Tweening.Core;
 using DG.Tweening;
 
 public partial class GameLayout : PanelBase

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using LitJson;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using LitJson;
 
 public partial class TeachingFromCanvas : PanelBase
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using LitJson;
 using System.Text;
 using System.IO;
 using DG.Tweening;

@@ -2,9 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 using DG.Tweening;
-using LitJson;
 public partial class TeachingFromCanvas : PanelBase
 {
     #region 事件点击

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using LitJson;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LitJson;
 using DG.Tweening;
 using System.Collections.Generic;
 using System;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Kit;
 using DG.Tweening;
-using LitJson;
-using DG.Tweening.Core.Easing;
 
 ////<summary>
 /// GamePanle的逻辑脚本

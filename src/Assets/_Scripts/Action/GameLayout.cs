@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using LitJson;
-using UnityEngine.SceneManagement;
 using System;
 using DG.Tweening;
 
@@ -38,7 +36,7 @@ public partial class GameLayout :PanelBase {
         if (obj != null)
         {
             var music = obj.GetComponent<Music>();
-            music.PlayEffectMusic(SoundType.ButtonA);
+            music.PlayEffectMusic((int)SoundType.ButtonA);
         }
     }
     /// <summary>
@@ -92,7 +90,7 @@ public partial class GameLayout :PanelBase {
         if (objs != null)
         {
             var music = objs.GetComponent<Music>();
-            music.PlayEffectMusic(SoundType.ButtonA);
+            music.PlayEffectMusic((int)SoundType.ButtonA);
         }
     }
     /// <summary>
@@ -211,7 +209,7 @@ public partial class GameLayout :PanelBase {
         if (obj != null)
         {
             var music = obj.GetComponent<Music>();
-            music.PlayEffectMusic(SoundType.ButtonA);
+            music.PlayEffectMusic((int)SoundType.ButtonA);
         }
     }
     /// <summary>
@@ -240,7 +238,7 @@ public partial class GameLayout :PanelBase {
         if (obj != null)
         {
             var music = obj.GetComponent<Music>();
-            music.PlayEffectMusic(SoundType.ButtonA);
+            music.PlayEffectMusic((int)SoundType.ButtonA);
         }
     }
 

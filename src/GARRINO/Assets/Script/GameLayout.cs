@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using LitJson;
 using DG.Tweening;
 
 public partial class GameLayout : PanelBase

@@ -3,8 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
-using JsonMgrNs;
-using LitJson;
 
 public partial class TeachingFromCanvas : PanelBase
 {

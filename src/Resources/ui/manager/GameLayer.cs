@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LitJson;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;

@@ -1,9 +1,7 @@
 using DG.Tweening;
-using LitJson;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public partial class TeachingFromCanvas : PanelBase

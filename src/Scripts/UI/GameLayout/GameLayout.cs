@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using LitJson;
 public partial class GameLayout : PanelBase {
 	///<summary>
 	///玩家退出

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using DG.Tweening;
-using LitJson;
 using System.Linq;
 
 public partial class GameLayout:PanelBase

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using LitJson;
 using DG.Tweening;
 
 /// <summary>
@@ -545,7 +544,7 @@ public partial class TeachingFromCanvas : PanelBase
         if (rootObj != null)
         {
             Music music = rootObj.GetComponent<Music>();
-            music.PlayEffectMusic(EffectMusicType.OnClick);
+            music.PlayEffectMusic((int)EffectMusicType.OnClick);
         }
     }
 }

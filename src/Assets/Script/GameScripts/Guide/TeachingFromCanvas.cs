@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using LitJson;
 
 public partial class TeachingFromCanvas : PanelBase {
 

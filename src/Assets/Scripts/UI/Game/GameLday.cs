@@ -2,9 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
-using KBEngine;
 using Random = System.Random;
-using LitJson;
 using System;
 
 public partial class GameLayout : PanelBase

@@ -82,10 +82,10 @@ public class Register_Phone : PanelBase {
 			warn.transform.SetParent(Main,false);
 			warn.transform.Find("Text").transform.GetComponent<Text>().text = "密码必须包含英文字母和数字";
 			warn.transform.Find("Yes").transform.GetComponent<Button>().onClick.AddListener(() => { Yes_btn(2);});
-			GameObject Audio=GameObject.Find("Root");
-			if(Audio!=null){
-				Music a=Audio.GetComponent<Music>();
-				a.PlayEffectMusic(0);}	
+			GameObject AudioObj=GameObject.Find("Root");
+			if(AudioObj!=null){
+				Music music=AudioObj.GetComponent<Music>();
+				music.PlayEffectMusic(0);}	
 			return;
 		}
 		if (Register_ID.text == P2_ID.text) {

@@ -384,16 +384,16 @@ public partial class GameLayout : PanelBase
                 {
                     if (Child.transform.position.y > MoveHeigth)
                     {
-                        string tmp = Child.name;
+                        string tmpName = Child.name;
                         char[] temp1 = new char[1];
-                        tmp.CopyTo(5, temp1, 0, 1);
+                        tmpName.CopyTo(5, temp1, 0, 1);
                         string id1 = new string(temp1);
                         int id2 = 0;
                         int.TryParse(id1, out id2);
                         Card1 = id2;
 
                         char[] temp2 = new char[1];
-                        tmp.CopyTo(7, temp2, 0, 1);
+                        tmpName.CopyTo(7, temp2, 0, 1);
                         string id3 = new string(temp2);
                         int id4 = 0;
                         int.TryParse(id3, out id4);
@@ -435,16 +435,16 @@ public partial class GameLayout : PanelBase
                 {
                     if (Child.transform.position.y > MoveHeigth)
                     {
-                        string tmp = Child.name;
+                        string tmpName = Child.name;
                         char[] temp1 = new char[1];
-                        tmp.CopyTo(5, temp1, 0, 1);
+                        tmpName.CopyTo(5, temp1, 0, 1);
                         string id1 = new string(temp1);
                         int id2 = 0;
                         int.TryParse(id1, out id2);
                         tmp3 = id2;
 
                         char[] temp2 = new char[1];
-                        tmp.CopyTo(7, temp2, 0, 1);
+                        tmpName.CopyTo(7, temp2, 0, 1);
                         string id3 = new string(temp2);
                         int id4 = 0;
                         int.TryParse(id3, out id4);

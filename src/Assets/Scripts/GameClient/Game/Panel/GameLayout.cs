@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
 
 public partial class GameLayout : PanelBase
 {

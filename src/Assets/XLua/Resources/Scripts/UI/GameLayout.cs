@@ -1,5 +1,3 @@
-using Assets.Scripts.Effect.ScreenEffect;
-using LitJson;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

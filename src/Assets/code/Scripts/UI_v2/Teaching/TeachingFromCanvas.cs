@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
-using LitJson;
 
 public partial class TeachingFromCanvas : PanelBase
 {

@@ -1,12 +1,9 @@
 using UnityEngine;
 using System.Collections;
-using LitJson;
 using DG.Tweening;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using Protocol.GO2C;
-using Protocol.GAME;
 
 public partial class GameLayout : PanelBase
 {

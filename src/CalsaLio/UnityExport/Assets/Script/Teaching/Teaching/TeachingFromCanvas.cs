@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using UnityEngine.AI;
 
 /// <summary>
 /// 教学关卡移动发的场景

@@ -3,8 +3,6 @@ using System.Net.Sockets;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using LitJson;
-using UnityEngine.SceneManagement;
 using DG.Tweening;
 
 public partial class GameLayout : PanelBase
