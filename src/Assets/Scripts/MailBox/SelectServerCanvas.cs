@@ -37,7 +37,8 @@ public class SelectServerCanvas : PanelBase
     public void OnEnterClick()
     {
         Close();
-        PanelMgr.instance.OpenPanel<LoadingCanvas>(string.Empty, data, val);
+        //老玩家(-1)由LoadingCanvas按教学进度进入(2)，新玩家(0)直接进入第一章教学
+        PanelMgr.instance.OpenPanel<LoadingCanvas>(string.Empty, data, val == -1 ? 2 : val);
         GameObject globalObb = GameObject.Find("Root");
         if (globalObb != null)
         {

@@ -41,7 +41,7 @@ public class FindPassword : PanelBase {
 	}
 	public override void OnClosing() {
 		base.OnClosing();
-		NetMgr.srvConn.msgDist.AddListener("SCLogin_UpdatePWD", UpdatePWDBack);
+		NetMgr.srvConn.msgDist.DelListener("SCLogin_UpdatePWD", UpdatePWDBack);
 	}
 
 	public override void Update() {

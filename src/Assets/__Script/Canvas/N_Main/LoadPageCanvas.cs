@@ -37,6 +37,7 @@ public class LoadPageCanvas : PanelBase
 
     public override void Update()
     {
+        Process.fillAmount += Time.deltaTime;
         if (Process.fillAmount == 1)
         {
             On_PhoneLogin_btn();
