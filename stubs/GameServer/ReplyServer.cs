@@ -64,6 +64,7 @@ public class ReplyServer
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }   // stopped before the thread first accepted
         }) { IsBackground = true }.Start();
     }
 

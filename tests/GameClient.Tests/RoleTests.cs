@@ -31,7 +31,7 @@ public class RoleTests
 
             game.Click(List + "user2");
             Assert.Equal(new[] { "1001", "2" }, game.Received("CSRoom_SelectRoleInfo").Fields);
-            Assert.True(Shows(game, Panel + "RoleInfo/Attribute/BaseInfo/Name/Text", "UFO"));
+            Assert.True(Shows(game, Panel + "RoleInfo/Attribute/BaseInfo/Name/Text", "君子雷"));
             Assert.Equal("80", game.Text(Panel + "RoleInfo/Attribute/Information/jg/Text"));
             game.Click(Panel + "RoleInfo/Active");
             Assert.Contains("激活消耗<color=#f90>金币</color><color=#f00>5000</color>", game.Text(Panel + "Message(Clone)/Message/Body/Text"));
