@@ -42,7 +42,7 @@ public class User
     public float Flee;
     public float Total;
     public int ArenaScore;
-    public int MaxGameNum;
+    public int MaxGameNum = 100;     //每天比赛场数上限（VIP6起150）
     public int userClassicCount;
     public float userClassicWin;
     public int userArenaCount;

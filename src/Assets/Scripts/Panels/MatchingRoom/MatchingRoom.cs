@@ -634,7 +634,7 @@ public class MatchingRoom : PanelBase
                 User.Find("HeadPortrait").GetComponent<Image>().sprite = PlayerImg[data.MyUser.UserImg - 1];
             }
         }
-        User.gameObject.AddComponent<Button>();
+        User.gameObject.AddComponent<Button>().onClick.AddListener(() => { ShowUserInformation(userInfo); });
     }
 
     //查看玩家信息
