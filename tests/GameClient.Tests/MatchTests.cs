@@ -30,7 +30,9 @@ public class MatchTests
     }
 
     // Whether a part of the match's skin is shown (GameObject.Find sees active objects only).
-    static bool Shown(Game game, string path) { return game.Find(G.TrimEnd('/')).transform.Find(path).gameObject.activeSelf; }
+    static Transform Part(Game game, string path) { return game.Find(G.TrimEnd('/')).transform.Find(path); }
+
+    static bool Shown(Game game, string path) { return Part(game, path).gameObject.activeSelf; }
 
     static bool Dimmed(GameObject card) { return card.transform.Find("CardName").GetComponent<Image>().color == new Color(0.68f, 0.68f, 0.68f); }
 
@@ -70,6 +72,90 @@ public class MatchTests
             game.Click(s + "/OKBtn");
             Assert.Equal("1001", game.Received("CSRoom_GameOverEnterRoom").Fields[0]);
             Assert.True(game.WaitFor(() => game.Has(Game.Layer + "MainCanvas(Clone)") && !game.Has(s)));
+        }
+    }
+
+    [Fact]
+    public void ACardThatCannotBePlayedShowsItsHintAndSendsNothing()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            game.Click(Hand + "Card_1_2(Clone)");
+            Assert.True(Shown(game, "Midle/UnavailableCardHint"));
+            Assert.Equal("进攻方持球球员使用，可将球权转移给本队其它球员。", game.Text(G + "Midle/UnavailableCardHint/Message"));
+            game.Click(G + "Midle/UnavailableCardHint/No");
+            Assert.False(Shown(game, "Midle/UnavailableCardHint"));
+            Assert.Empty(game.Sent("CSRoom_OutCard"));
+        }
+    }
+
+    [Fact]
+    public void DuXinSwapsAHandCardWithTheChosenPlayers()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            game.Click(G + "SkillContent/Skill1");
+            Assert.Equal("选中玩家头像后，点击确定", game.Text(Hint + "Message"));
+            game.Click(G + "Player4");
+            game.Click(Hint + "Yes");
+            string target = game.Received("CSRoom_DUXINGetTarget").Fields[1];
+            Assert.Equal("Cat", Root.data.matcRoom.UserInfoList.Find(u => u.ID.ToString() == target).userName);
+            Assert.True(game.WaitFor(() => game.Has(G + "Midle/OtherSelfCard/Card_4_2(Clone)")));
+            game.Click(G + "Midle/OtherSelfCard/Card_4_2(Clone)");
+            game.Click(Hand + "Card_1_2(Clone)");
+            game.Click(Hint + "Yes");
+            Assert.Equal(new[] { "1001", target, "1", "4", "2", "1", "1", "2" }, game.Received("CSRoom_DUXINSkill").Fields);
+            Assert.True(game.WaitFor(() => Root.data.CardList.Exists(c => c.CardName == 4)));
+            Assert.Equal(new[] { 0, 3, 4 }, Root.data.CardList.Select(c => c.CardName));
+        }
+    }
+
+    [Fact]
+    public void TrusteeshipGoesOnAndOff()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            string button = G + "MenuClick/Trusteeship";
+            Part(game, "MenuClick/Trusteeship/Text").GetComponent<Text>().text = "托管";  // the prefab's label
+            game.Click(button);
+            Assert.Equal(new[] { "1001", "1" }, game.Received("CSRoom_TrusteeshipButtonClick").Fields);
+            Assert.True(game.WaitFor(() => Shown(game, "Player1/userImg/TouGuan")));
+            game.Click(G + "Menu");
+            game.Click(button);
+            Assert.True(game.WaitFor(() => !Shown(game, "Player1/userImg/TouGuan")));
+            Assert.Equal(new[] { "1001", "2" }, game.Sent("CSRoom_TrusteeshipButtonClick").Last().Fields);
+            Assert.Equal("托管", Part(game, "MenuClick/Trusteeship/Text").GetComponent<Text>().text);
+        }
+    }
+
+    [Fact]
+    public void WhenTheTurnsTimerRunsOutTheBarGoesAndTheHandDims()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            game.Server.Push("SCRoom_BallByOperator I:0 I:1001 I:1 I:1 I:0");
+            Assert.True(game.WaitFor(() => !Dimmed(game.Find(Hand + "Card_0_1(Clone)"))));
+            Assert.True(game.WaitFor(() => !Shown(game, "Player1/TimeProgressBar")));
+            Assert.True(Dimmed(game.Find(Hand + "Card_0_1(Clone)")));
+        }
+    }
+
+    [Fact]
+    public void ASkillStateShowsItsIconOnThePlayer()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            // 封禁 on Cat (an opponent's seat: the icon's "1" variant), then lifted
+            game.Server.Push("SCRoom_StateBuf I:0 I:1004 I:1 I:1 I:0");
+            Assert.True(game.WaitFor(() => game.Has(G + "Player4/statelist/FengJin")));
+            Assert.Equal("FengJin1", game.Find(G + "Player4/statelist/FengJin/Image").GetComponent<Image>().sprite.name);
+            game.Server.Push("SCRoom_StateBuf I:0 I:1004 I:1 I:0 I:0");
+            Assert.True(game.WaitFor(() => !game.Has(G + "Player4/statelist/FengJin")));
         }
     }
 }
