@@ -37,7 +37,7 @@ public class MatchTests
     static bool Dimmed(GameObject card) { return card.transform.Find("CardName").GetComponent<Image>().color == new Color(0.68f, 0.68f, 0.68f); }
 
     [Fact]
-    public void DealPlayACardNextTurnThenGameOverIntoTheSettlementAndBackToTheLobby()
+    public void DealPlayACardNextTurnThenGameOverIntoTheSettlementAndBackToTheRoom()
     {
         using (Game game = new Game())
         {
@@ -71,7 +71,7 @@ public class MatchTests
             Assert.Equal("<color=#ff0000ff>2</color>", game.Text(s + "/User1/GL"));
             game.Click(s + "/OKBtn");
             Assert.Equal("1001", game.Received("CSRoom_GameOverEnterRoom").Fields[0]);
-            Assert.True(game.WaitFor(() => game.Has(Game.Layer + "MainCanvas(Clone)") && !game.Has(s)));
+            Assert.True(game.WaitFor(() => game.Has(Game.Layer + "Room(Clone)") && !game.Has(s)));
         }
     }
 
