@@ -169,4 +169,26 @@ public class FriendsTests
             Assert.False(game.Has(List + "Friend(Clone)"));
         }
     }
+
+    [Fact]
+    public void MessagesThatCameWhileAwayShowWhenTheFriendIsChosen()
+    {
+        using (Game game = new Game())
+        {
+            game.EnterLobby();
+            game.Server.Push("SCLogic_SendFriendCharMsg I:0 I:1002 S:first");
+            game.Server.Push("SCLogic_SendFriendCharMsg I:0 I:1002 S:second");
+            game.Server.Push("SCLogic_SendFriendCharMsg I:0 I:1002 S:third");
+            Assert.True(game.WaitFor(() => Root.data.ChatMsg.Count == 3));
+            Assert.True(game.Has(Game.Layer + "MainCanvas(Clone)/b_Friends/Info"));
+            game.Click(Game.Layer + "MainCanvas(Clone)/b_Friends");
+            Assert.True(game.WaitFor(() => game.Has(List + "Friend(Clone)/Info")));
+            game.Click(List + "Friend(Clone)");
+            Transform messages = game.Find(Panel + "FriendPanel/MessageList/Makes/Content").transform;
+            Assert.Equal(new[] { "first", "second", "third" }, messages.Cast<Transform>().Select(m => m.Find("MegDi/Text").GetComponent<Text>().text));
+            Assert.False(game.Has(Game.Layer + "MainCanvas(Clone)/b_Friends/Info"));
+            Assert.False(game.Has(List + "Friend(Clone)/Info"));
+            Assert.DoesNotContain(Root.data.ChatMsg, m => m.isNewMgs);
+        }
+    }
 }

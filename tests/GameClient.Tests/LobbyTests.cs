@@ -50,6 +50,8 @@ public class LobbyTests
             game.EnterLobby();
             ChatLabels();
             game.Click(Chat + "b_Chat");
+            Assert.Equal("世界聊天", game.Text(Chat + "DropDownList/Select/Text"));
+            Assert.False(game.Has(Chat + "DropDownList/Candidate/Room"));   // no room channel in the lobby
             Type(game, "Canvas/Chat/ChatObj", "NewsInput", "hello all");
             game.Click(Chat + "Button");
             Assert.Equal(new[] { "1001", "hello all" }, game.Received("CSLogic_WorldMessage").Fields);
@@ -59,6 +61,26 @@ public class LobbyTests
             game.Server.Push("SCLogic_WorldMessage I:0 I:1002 S:Bob S:hi");
             Assert.True(game.WaitFor(() => world.GetChild(world.childCount - 1).GetComponent<Text>().text == "【世界】<color=orange>Bob</color>:hi"));
             Assert.True(game.Has(Chat + "b_Chat/MessageTip"));
+        }
+    }
+
+    [Fact]
+    public void ChatSkipsBlankMessagesFiltersWordsAndCutsLongOnes()
+    {
+        using (Game game = new Game())
+        {
+            game.EnterLobby();
+            ChatLabels();
+            game.Click(Chat + "b_Chat");
+            Type(game, "Canvas/Chat/ChatObj", "NewsInput", "   ");
+            game.Click(Chat + "Button");
+            Type(game, "Canvas/Chat/ChatObj", "NewsInput", "you sb");
+            game.Click(Chat + "Button");
+            Assert.Equal("you *", game.Received("CSLogic_WorldMessage").Fields[1]);
+            Type(game, "Canvas/Chat/ChatObj", "NewsInput", new string('a', 40));
+            game.Click(Chat + "Button");
+            Assert.True(game.WaitFor(() => game.Sent("CSLogic_WorldMessage").Count == 2));
+            Assert.Equal(new string('a', 35), game.Received("CSLogic_WorldMessage").Fields[1]);
         }
     }
 

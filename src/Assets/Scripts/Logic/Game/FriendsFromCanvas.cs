@@ -677,7 +677,7 @@ public class FriendsFromCanvas : PanelBase
                         }
                         Mess.transform.Find("MegDi/Text").GetComponent<Text>().text = msg.Msg;
                         //选择了发送了信息的玩家，消除未读信息提示
-                        GameObject.Find("MainCanvas(Clone)/b_Friends/Info").gameObject.SetActive(false);
+                        GameObject.Find("MainCanvas(Clone)").transform.Find("b_Friends/Info").gameObject.SetActive(false);
                     }
                     else
                     {
