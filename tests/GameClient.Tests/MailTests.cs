@@ -10,9 +10,10 @@ public class MailTests
     const string Panel = Game.Layer + "EmaiFromCanvas(Clone)/";
     const string List = Panel + "Left/EmailList/Makes/Content";
 
+    // The mail panel asks for the bag too: here the bag starts empty.
     static Game Open(params string[] replies)
     {
-        Game game = new Game(replies);
+        Game game = new Game(replies.Append("CSLogic_GetPlayerProp => SCLogic_GetPlayerProp $I1 I:0").ToArray());
         game.EnterLobby();
         game.Click(Lobby + "b_Email");
         Assert.True(game.WaitFor(() => game.Has(List + "/EmailMsg(Clone)")));
