@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The tutorial: the chapter list (TechFromCanvas) and the chapters' scripted matches (TeachingFromCanvas).
+public partial class TutorialTests
+{
+    const string Tech = Game.Layer + "TechFromCanvas(Clone)/";
+    const string Teach = Game.Layer + "TeachingFromCanvas(Clone)/";
+
+    static IEnumerable<GameObject> Tree(GameObject go)
+    {
+        yield return go;
+        foreach (Transform t in go.transform)
+            foreach (GameObject c in Tree(t.gameObject)) yield return c;
+    }
+
+    static IEnumerable<GameObject> Active(string name)
+    {
+        return Engine.Roots.SelectMany(Tree).Where(g => g.name == name && g.activeInHierarchy);
+    }
+
+    // The tutorial's prefab as it was made: its chapters' parts hidden until a chapter shows its own.
+    static void ShapePrefab()
+    {
+        Transform skin = Resources.Load<GameObject>("TeachingFromCanvas").transform;
+        for (int i = 1; i < 8; i++)
+            skin.Find("Chapter" + i).gameObject.SetActive(false);
+    }
+
+    // Opens a chapter from the lobby's chapter list.
+    static void OpenChapter(Game game, int chapter)
+    {
+        ShapePrefab();
+        game.Click(Game.Layer + "MainCanvas(Clone)/b_Teaching");
+        game.Click(Tech + "TaskList/Makes/Content/" + chapter + "/Button");
+        Assert.True(game.Has(Teach.TrimEnd('/')));
+    }
+
+    // Clicks what the current step waits for (a pop-up's Yes, the button under the pointing hand, the step's Mask, the
+    // match's Background) until the tutorial panel is closed; returns the clicks it took.
+    static List<string> PlayThrough(Game game, int chapter, int most = 400)
+    {
+        List<string> clicks = new List<string>();
+        while (GameObject.Find("Canvas").GetComponent<TeachingFromCanvas>() != null && clicks.Count < most)
+        {
+            GameObject target = Active("Yes").FirstOrDefault(g => g.transform.parent.name == "Message")
+                ?? Active("HandObj(Clone)").Select(h => h.transform.parent.gameObject).FirstOrDefault()
+                ?? game.Find(Teach + "Chapter" + chapter + "/MsgPlan/Mask")
+                ?? game.Find(Teach + "Game/Background");
+            TeachingFromCanvas t = GameObject.Find("Canvas").GetComponent<TeachingFromCanvas>();
+            Console.WriteLine("step " + typeof(TeachingFromCanvas).GetField("StepVal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(t) + " click " + Path(target));
+            if (target == null) break;
+            clicks.Add(Path(target));
+            Engine.Click(target);
+            game.Frames(0.5f);
+            System.Threading.Thread.Sleep(5);  // the server's answer to what the step sent
+        }
+        return clicks;
+    }
+
+    static string Path(GameObject g) { return g == null ? "-" : g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name; }
+
+    [Fact]
+    public void Chapter1RunsFromTheListToItsEndAndIsRecorded()
+    {
+        using (Game game = new Game())
+        {
+            game.EnterLobby();
+            OpenChapter(game, 1);
+            List<string> clicks = PlayThrough(game, 1);
+            // its steps point at the lobby's tutorial button, then at chapter 1 in the list, then at the reward pop-up
+            int hand = clicks.IndexOf(Game.Layer + "MainCanvas(Clone)/Mask/b_Teaching");
+            Assert.True(hand > 0);
+            Assert.Equal(Tech + "TaskList/Makes/Content/1/Button", clicks[hand + 1]);
+            Assert.Equal(Teach + "Message(Clone)/Message/Yes", clicks.Last());
+            Assert.Equal(new[] { "1001", "1" }, game.Received("CSLogic_TeacherEnd").Fields);
+            Assert.Empty(game.Sent("CSLogic_GetTeachingGoods"));  // a review: no rewards again
+            Assert.True(game.Has(Game.Layer + "MainCanvas(Clone)"));
+            Assert.Equal(4, Root.data.MyUser.TeachingChapterVal);
+        }
+    }
+
+    // A new player goes from the loading page straight into chapter 1, skips it, gets its rewards, and chapter 2 follows.
+    [Fact]
+    public void ANewPlayerSkipsChapter1AndGoesOnToChapter2()
+    {
+        using (Game game = new Game("CSLogin_Login => SCLogin_Login I:0 I:1001 I:0",
+            "CSLogic_GetUserInfo => SCLogic_GetUserInfo $I1 S:Tester I:1 I:1 I:5000 I:120 I:3 I:0 I:100 I:0 I:0 I:0 I:0 I:0 I:0 I:3 I:0 I:0 I:0 S:\"\" I:1 I:0 I:0 I:0 I:0 I:0 I:0 I:3 I:0 I:0 I:0 I:0 I:0",
+            "CSLogic_TeacherEnd => SCLogic_Chapters $I1 $I2 I:0"))
+        {
+            ShapePrefab();
+            game.PhoneLogin("13800000000", "secret123");
+            Assert.True(game.WaitFor(() => game.Has(Game.Layer + "SelectServerCanvas(Clone)")));
+            game.Click(Game.Layer + "SelectServerCanvas(Clone)/Main/Enter");
+            Assert.True(game.WaitFor(() => game.Has(Teach + "Chapter1")));
+            game.Click(Teach + "Chapter1/Skip");
+            Assert.Equal(new[] { "1001", "1", "12" }, game.Received("CSLogic_GetTeachingGoods").Fields);
+            Assert.Equal(new[] { "1001", "1" }, game.Received("CSLogic_TeacherEnd").Fields);
+            Assert.True(game.WaitFor(() => game.Has(Teach + "Message(Clone)")));
+            Assert.Equal("第一章“序言”教学完成，单击确定按钮继续。", game.Text(Teach + "Message(Clone)/Message/Body/Text"));
+            game.Click(Teach + "Message(Clone)/Message/Yes");
+            Assert.Equal(1, Root.data.MyUser.TeachingChapterVal);
+            Assert.False(game.Has(Teach + "Chapter1"));
+            Assert.True(game.Has(Teach + "Chapter4/MsgPlan"));
+        }
+    }
+}
