@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The tutorial: the chapter list (TechFromCanvas) and the chapters' scripted matches (TeachingFromCanvas).
-public partial class TutorialTests
+public class TutorialTests
 {
     const string Tech = Game.Layer + "TechFromCanvas(Clone)/";
     const string Teach = Game.Layer + "TeachingFromCanvas(Clone)/";
@@ -41,25 +41,49 @@ public partial class TutorialTests
     }
 
     // Clicks what the current step waits for (a pop-up's Yes, the button under the pointing hand, the step's Mask, the
-    // match's Background) until the tutorial panel is closed; returns the clicks it took.
+    // match's Background) until the tutorial panel is closed or the step no longer moves; returns the clicks it took.
     static List<string> PlayThrough(Game game, int chapter, int most = 400)
     {
         List<string> clicks = new List<string>();
-        while (GameObject.Find("Canvas").GetComponent<TeachingFromCanvas>() != null && clicks.Count < most)
+        string last = null;
+        for (int same = 0; GameObject.Find("Canvas").GetComponent<TeachingFromCanvas>() != null && clicks.Count < most && same < 12; )
         {
+            // a panel the step opened over the tutorial: what its hand points at, else its Close; in the lobby, the hand
+            // in the Mask that the step lays over it
+            Transform top = GameObject.Find("Canvas/Layer1").transform.Cast<Transform>().LastOrDefault(t => t.gameObject.activeSelf);
+            GameObject panel = top != null && top.name != "TeachingFromCanvas(Clone)" && top.name != "MainCanvas(Clone)" ? top.gameObject : null;
             GameObject target = Active("Yes").FirstOrDefault(g => g.transform.parent.name == "Message")
-                ?? Active("HandObj(Clone)").Select(h => h.transform.parent.gameObject).FirstOrDefault()
+                ?? Active("HandObj(Clone)").OrderBy(h => !Path(h).Contains("(Clone)/Mask/")).Select(h => Clickable(h.transform.parent)).FirstOrDefault(g => g != null && (panel == null || Path(g).StartsWith(Path(top.gameObject) + "/")))
+                ?? (panel != null ? panel.transform.Find("Close").gameObject : null)
                 ?? game.Find(Teach + "Chapter" + chapter + "/MsgPlan/Mask")
                 ?? game.Find(Teach + "Game/Background");
-            TeachingFromCanvas t = GameObject.Find("Canvas").GetComponent<TeachingFromCanvas>();
-            Console.WriteLine("step " + typeof(TeachingFromCanvas).GetField("StepVal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(t) + " click " + Path(target));
             if (target == null) break;
+            string now = Step() + " " + Path(target);
+            same = now == last ? same + 1 : 0;
+            last = now;
             clicks.Add(Path(target));
             Engine.Click(target);
             game.Frames(0.5f);
             System.Threading.Thread.Sleep(5);  // the server's answer to what the step sent
         }
         return clicks;
+    }
+
+    static int Step()
+    {
+        TeachingFromCanvas t = GameObject.Find("Canvas").GetComponent<TeachingFromCanvas>();
+        return t == null ? -1 : (int)typeof(TeachingFromCanvas).GetField("StepVal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(t);
+    }
+
+    // What a click on the object reaches: its own button, or the nearest one above it (as Unity passes clicks up).
+    static GameObject Clickable(Transform t)
+    {
+        for (; t != null && t.name != "Layer1"; t = t.parent)
+        {
+            Button b = t.gameObject.GetComponents<Component>().OfType<Button>().FirstOrDefault();
+            if (b != null) return b.interactable ? t.gameObject : null;
+        }
+        return null;
     }
 
     static string Path(GameObject g) { return g == null ? "-" : g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name; }
@@ -81,6 +105,26 @@ public partial class TutorialTests
             Assert.Empty(game.Sent("CSLogic_GetTeachingGoods"));  // a review: no rewards again
             Assert.True(game.Has(Game.Layer + "MainCanvas(Clone)"));
             Assert.Equal(4, Root.data.MyUser.TeachingChapterVal);
+        }
+    }
+
+    // Chapter 2 plays a scripted match (passing to 加嫂 by her picture); chapter 4 opens the user info, the tasks and
+    // the ranking over the lobby, each closed again by the user.
+    [Theory]
+    [InlineData(2, 4, "TeachingFromCanvas(Clone)/Game/Player1")]
+    [InlineData(4, 7, "TaskFromCanvas(Clone)/Close")]
+    public void AChapterRunsFromTheListToItsEndAndIsRecorded(int chapter, int part, string pointed)
+    {
+        using (Game game = new Game())
+        {
+            game.EnterLobby();
+            OpenChapter(game, chapter);
+            List<string> clicks = PlayThrough(game, part);
+            Assert.Contains(Game.Layer + pointed, clicks);
+            Assert.Equal(Teach + "Message(Clone)/Message/Yes", clicks.Last());
+            Assert.Equal(new[] { "1001", chapter.ToString() }, game.Received("CSLogic_TeacherEnd").Fields);
+            Assert.Null(GameObject.Find("Canvas").GetComponent<TeachingFromCanvas>());
+            Assert.True(game.Has(Game.Layer + "MainCanvas(Clone)"));
         }
     }
 

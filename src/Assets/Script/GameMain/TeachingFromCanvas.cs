@@ -1388,10 +1388,7 @@ public partial class TeachingFromCanvas : PanelBase
                 Message1.gameObject.SetActive(false); Img1.gameObject.SetActive(false);
                 Button btnGuanLan = Main.Find("Game/SkillContent/GuanLan").GetComponent<Button>();
                 btnGuanLan.interactable = true;
-                btnGuanLan.onClick.AddListener(() =>
-                {
-                    PlanClick5(Chapter5, Message1, text1, Img1, Message2, text2, Img2);
-                });
+                btnGuanLan.onClick.AddListener(OnClick_GuanLan);
                 Transform GuanLanObj = Main.Find("Game/SkillContent/GuanLan");
                 Transform hand28 = GuanLanObj.Find("HandObj(Clone)");
                 if (hand28 == null)
