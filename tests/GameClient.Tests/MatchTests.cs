@@ -158,4 +158,152 @@ public class MatchTests
             Assert.True(game.WaitFor(() => !game.Has(G + "Player4/statelist/FengJin")));
         }
     }
+
+    static bool Bright(Game game, string path) { return Part(game, path).GetComponent<Image>().color.a == 1f; }
+
+    static AudioSource Sound(GameObject source) { return source.GetComponent<AudioSource>(); }
+
+    [Fact]
+    public void ATeammatesCallIsAnsweredWithAPassThenTesterCallsTheBall()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            // Ann calls while Tester holds the ball: the pass card comes up, Yes passes it to her
+            game.Server.Push("SCRoom_CallBallTip I:1 I:1001 I:1002 I:2 I:0");
+            Assert.True(game.WaitFor(() => Shown(game, "Midle/SystemHint")));
+            Assert.Equal("有球员叫球，是否传球？?", game.Text(Hint + "Message"));
+            game.Click(Hint + "Yes");
+            Assert.Equal(new[] { "1001", "1002", "1", "0", "1", "2" }, game.Received("CSRoom_QDCQXY").Fields);
+            Assert.True(game.WaitFor(() => !game.Has(Hand + "Card_1_2(Clone)") && Root.data.matcRoom.UserInfoList[1].HoldBallStart == 0));
+            // now a teammate holds it and Tester has a shot card: 叫球 is on; calling says so over Tester's head
+            Assert.Equal("叫球", game.Text(G + "SkillContent/CallBall/Text"));
+            Assert.True(Bright(game, "SkillContent/CallBall"));
+            game.Click(G + "SkillContent/CallBall");
+            Assert.Equal(new[] { "1001", "这里！" }, game.Received("CSRoom_ChatMessage").Fields);
+            Assert.Equal("这里！", game.Text(G + "Player1/ShowChatMsg/Text"));
+            Assert.False(Bright(game, "SkillContent/CallBall"));
+            game.Click(G + "SkillContent/CallBall");
+            Assert.Equal("队友持球时，本人有投篮或传球牌，方可叫球！", game.Text(G + "Midle/UnavailableCardHint/Message"));
+            Assert.Single(game.Sent("CSRoom_ChatMessage"));
+        }
+    }
+
+    [Fact]
+    public void TheServeHintsYesMovesTheBallAndItsNoDeclines()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            // SCRoom_Prompt: user, time, 1 x (user, hint 1, -); no player is chosen in this hint: 0 lets the server pick
+            game.Server.Push("SCRoom_Prompt I:1001 I:15 I:1 I:1001 I:1 I:0");
+            Assert.True(game.WaitFor(() => Shown(game, "Midle/SystemHint")));
+            Assert.Equal("是否转换发球权？", game.Text(Hint + "Message"));
+            game.Click(Hint + "Yes");
+            Assert.Equal(new[] { "1001", "0" }, game.Received("CSRoom_MoveHoldBall").Fields);
+            Assert.True(game.WaitFor(() => Root.data.matcRoom.UserInfoList[1].HoldBallStart == 0));
+            Assert.False(Shown(game, "Midle/SystemHint"));
+            game.Server.Push("SCRoom_Prompt I:1001 I:15 I:1 I:1001 I:1 I:0");
+            Assert.True(game.WaitFor(() => Shown(game, "Midle/SystemHint")));
+            game.Click(Hint + "No");
+            Assert.Equal(new[] { "1001", "1" }, game.Received("CSRoom_QuitOutCard").Fields);
+            Assert.True(game.WaitFor(() => !Shown(game, "Player1/TimeProgressBar")));
+            Assert.Single(game.Sent("CSRoom_MoveHoldBall"));
+        }
+    }
+
+    [Fact]
+    public void MatchChatIsSentAndReceivedAndTheMatchHasItsSounds()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            Music music = game.Find("Root").GetComponent<Music>();
+            Assert.Same(music.BackGroundMusic[1], Sound(music.BackGroundObj).clip);
+            Assert.True(Sound(music.BackGroundObj).isPlaying);
+            // the prefab's chat box starts hidden, its room channel labelled
+            Part(game, "ChatObj").gameObject.SetActive(false);
+            Part(game, "ChatObj/DropDownList/Candidate/Room/Text").GetComponent<Text>().text = "当前聊天";
+            game.Click(G + "Chat");
+            Part(game, "ChatObj/NewsInput").GetComponent<InputField>().text = "pass me";
+            game.Click(G + "ChatObj/Button");
+            Assert.Equal(new[] { "1001", "pass me" }, game.Received("CSRoom_ChatMessage").Fields);
+            Assert.Equal("【当前】Tester:pass me", Part(game, "ChatObj/News/NewsConter/Makes/Content/ChatList(Clone)").GetComponent<Text>().text);
+            Assert.Equal("pass me", game.Text(G + "Player1/ShowChatMsg/Text"));
+            Assert.False(Shown(game, "ChatObj"));
+            // Ann answers (shown over her seat), then plays a shot: her card voice
+            game.Server.Push("SCRoom_ChatMessage I:0 I:1002 S:Ann S:ok");
+            Assert.True(game.WaitFor(() => game.Has(G + "Player2/ShowChatMsg") && game.Text(G + "Player2/ShowChatMsg/Text") == "ok"));
+            game.Server.Push("SCRoom_RoomSound I:0 I:1002 I:1 I:1");
+            Assert.True(game.WaitFor(() => Sound(music.CardObj).clip == music.CardMusic[1] && Sound(music.CardObj).isPlaying));
+        }
+    }
+
+    [Fact]
+    public void LeavingTheMatchEndsTheTurnAndPutsTheSeatInTrusteeship()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            Part(game, "Player1/userImg/TouGuan").gameObject.SetActive(false);  // as the prefab holds it
+            game.Click(G + "MenuClick/Exit");
+            Assert.Equal(new[] { "1001" }, game.Received("CSRoom_ExitButtonClick").Fields);
+            Assert.True(game.WaitFor(() => Shown(game, "Player1/userImg/TouGuan")));
+            Assert.False(Shown(game, "Player1/TimeProgressBar"));
+            Assert.True(Dimmed(game.Find(Hand + "Card_0_1(Clone)")));
+            Assert.False(Shown(game, "MenuClick"));
+        }
+    }
+
+    [Fact]
+    public void WithTooFewUsablePlayersTheSettlementLeadsToTheLobbyWithTheReason()
+    {
+        using (Game game = new Game("CSLogic_GetRoleAvailable => SCLogic_RoleAvailableBack $I1 I:3 I:2 I:0 I:0"))
+        {
+            OpenMatch(game);
+            game.Server.Push("SCRoom_GameResult I:0 I:0 I:1 I:0 I:20 I:12 I:120 I:320 I:1000 I:0 I:0 I:0 I:0 I:0");
+            game.Received("CSRoom_SelectSettlementData");
+            Assert.True(game.WaitFor(() => Root.data.MyUser.roleClassicalNumber == 2));
+            game.Frames(0.3f);
+            game.Click(G + "GameOver/Midle/Button");
+            game.Click(Game.Layer + "SettlementCanvas(Clone)/OKBtn");
+            Assert.True(game.WaitFor(() => game.Has(Game.Layer + "MainCanvas(Clone)/Message(Clone)")));
+            Assert.Equal("经典场可用球员不足3人，无法进入游戏！请前往商店购买运动饮料增加球员使用场次！",
+                game.Text(Game.Layer + "MainCanvas(Clone)/Message(Clone)/Message/Body/Text"));
+            game.Received("CSRoom_GameOverEnterRoom");
+            game.Frames(0.3f);
+            Assert.False(game.Has(Game.Layer + "Room(Clone)"));
+            Assert.False(game.Has(Game.Layer + "SettlementCanvas(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void TianYanShowsTheTopCardOfTheDeck()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            game.Server.Push("SCRoom_SkillTy I:1001 I:3 I:1");
+            Assert.True(game.WaitFor(() => Shown(game, "Midle/UnavailableCardHint")));
+            Assert.Equal("天眼：牌堆顶部的牌是红桃“加速”。", game.Text(G + "Midle/UnavailableCardHint/Message"));
+        }
+    }
+
+    [Fact]
+    public void ThePassiveChongYingPlaysARedCardAsAFake()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            game.Server.Push("SCRoom_Prompt I:1001 I:15 I:1 I:1001 I:48 I:0");
+            Assert.True(game.WaitFor(() => Shown(game, "Midle/SystemHint")));
+            Assert.Equal("是否发动技能“重影”？", game.Text(Hint + "Message"));
+            game.Click(Hint + "Yes");
+            Assert.Equal(new[] { "1001" }, game.Received("CSRoom_QuitOtherPrompt").Fields);
+            Assert.Equal("重影技能发动、任意红色非“假动作”手牌当假动作牌！", game.Text(Hint + "Message"));
+            game.Click(Hint + "Yes");  // the first red card (shot, color 1) is up
+            Assert.Equal(new[] { "1001", "0", "1" }, game.Received("CSRoom_CHONGYINGSkill").Fields);
+            Assert.False(Shown(game, "Midle/SystemHint"));
+        }
+    }
 }
