@@ -73,6 +73,9 @@ public sealed class Game : IDisposable
 
     public string Text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 
+    // Waits until the object exists and shows the text.
+    public bool Shows(string path, string text) { return WaitFor(() => Has(path) && Text(path) == text); }
+
     public List<ReplyServer.Request> Sent(string name) { return Server.Requests.Where(r => r.Name == name).ToList(); }
 
     // Waits until the server has had the request, and returns it.

@@ -7,10 +7,6 @@ public class ProfileTests
 {
     const string Lobby = Game.Layer + "MainCanvas(Clone)/";
 
-    static bool Shows(Game game, string path, string text)
-    {
-        return game.WaitFor(() => game.Has(path) && game.Text(path) == text);
-    }
 
     [Fact]
     public void TheActivitysPropsAreClaimedAndTheLevelRises()
@@ -21,12 +17,12 @@ public class ProfileTests
             game.EnterLobby();
             game.Click(Lobby + "b_Activity");
             Assert.Equal("1001", game.Received("CSLogic_GetActiviyuInfo").Fields[0]);
-            Assert.True(Shows(game, Panel + "Title", "新春活动"));
+            Assert.True(game.Shows(Panel + "Title", "新春活动"));
             Assert.Equal("x50", game.Text(Panel + "Activity/Goods1/Text"));
             Assert.Equal("完成对局领好礼\n1.完成3场经典赛（3/3）", game.Text(Panel + "Activity/Content/Mask/Text"));
             game.Click(Panel + "Activity/Receive");
             Assert.Equal(new[] { "1001", "1" }, game.Received("CSLogic_ReceiveActivityProp").Fields);
-            Assert.True(Shows(game, Game.Layer + "Prompt(Clone)/Text", "领取成功获得：金币：1000 钻石：50 扫荡券：1 该名符：1 喇叭：2 运动饮料：1"));
+            Assert.True(game.Shows(Game.Layer + "Prompt(Clone)/Text", "领取成功获得：金币：1000 钻石：50 扫荡券：1 该名符：1 喇叭：2 运动饮料：1"));
             Assert.Equal(6000, Root.data.MyUser.Gold);
             Assert.Equal(170, Root.data.MyUser.Masonry);
             Assert.False(game.Find(Panel + "Activity/Receive").GetComponent<Button>().interactable);
@@ -44,10 +40,10 @@ public class ProfileTests
             const string Panel = Game.Layer + "ActivityFromCanvas(Clone)/";
             game.EnterLobby();
             game.Click(Lobby + "b_Activity");
-            Assert.True(Shows(game, Panel + "Activity/Receive/Text", "3/1"));
+            Assert.True(game.Shows(Panel + "Activity/Receive/Text", "3/1"));
             Assert.False(game.Find(Panel + "Activity/Receive").GetComponent<Button>().interactable);
             game.Server.Push("SCLogic_GetActiviyuInfo I:0 I:0");
-            Assert.True(Shows(game, Panel + "Message(Clone)/Message/Body/Text", "当前未开启活动！"));
+            Assert.True(game.Shows(Panel + "Message(Clone)/Message/Body/Text", "当前未开启活动！"));
             game.Click(Panel + "Message(Clone)/Message/Yes");
             Assert.False(game.Has(Game.Layer + "ActivityFromCanvas(Clone)"));
         }
@@ -84,10 +80,10 @@ public class ProfileTests
             game.Click(Lobby + "b_UserMessage");
             Assert.Equal("Tester", game.Text(Panel + "UserInfo/ID_zhi"));
             Assert.Equal("12", game.Text(Panel + "UserInfo/Level_zhi"));
-            Assert.True(Shows(game, Panel + "UserInfo/ClassicPlayer_zhi", "3"));
+            Assert.True(game.Shows(Panel + "UserInfo/ClassicPlayer_zhi", "3"));
             Assert.Equal("30.0%", game.Text(Panel + "UserInfo/ClassicWinningPercentage_zhi"));
             game.Click(Panel + "ChangeHeadBtn");
-            Assert.True(Shows(game, Panel + "Message(Clone)/Message/Body/Text", "不是VIP2贵族及以上，不可更换头像！"));
+            Assert.True(game.Shows(Panel + "Message(Clone)/Message/Body/Text", "不是VIP2贵族及以上，不可更换头像！"));
             Root.data.MyUser.VIPLevel = 2;
             game.Click(Panel + "ChangeHeadBtn");
             Assert.True(game.Find(Panel + "UserImg/Makes/Content/Line1/Player2").GetComponent<Button>().interactable);
@@ -108,7 +104,7 @@ public class ProfileTests
             const string Panel = Game.Layer + "UserMessageFromCanvas(Clone)/";
             game.EnterLobby();
             game.Click(Lobby + "b_UserMessage");
-            Assert.True(Shows(game, Panel + "UserInfo/ClassicPlayer_zhi", "3"));
+            Assert.True(game.Shows(Panel + "UserInfo/ClassicPlayer_zhi", "3"));
             game.Click(Panel + "RoleInfoBtn");
             Assert.Equal("魔术师", game.Text(Panel + "RoleInfo/RoleName_zhi"));
             game.Click(Panel + "ChangeRoleBtn");

@@ -16,11 +16,6 @@ public class RankingTests
             .Select(t => t.Find("NameValue").GetComponent<Text>().text).ToArray();
     }
 
-    // Waits until the object exists and shows the text.
-    static bool Shows(Game game, string path, string text)
-    {
-        return game.WaitFor(() => game.Has(path) && game.Text(path) == text);
-    }
 
     // Waits until the last request of that name asked for that list.
     static bool Asked(Game game, string request, string list)
@@ -42,7 +37,7 @@ public class RankingTests
 
             game.Click(Panel + "RankingList/Makes/Content/Ranking(Clone)");
             Assert.Equal(new[] { "1001", "1002" }, game.Received("CSLogic_GetOtherUserInfo").Fields);
-            Assert.True(Shows(game, Panel + "UserInformation/Information/ID_zhi", "Alice"));
+            Assert.True(game.Shows(Panel + "UserInformation/Information/ID_zhi", "Alice"));
             Assert.Equal("20", game.Text(Panel + "UserInformation/Information/Level_zhi"));
 
             game.Click(Panel + "UserInformation/AddFriend");
@@ -63,7 +58,7 @@ public class RankingTests
             game.Click(Lobby + "b_RankingList");
             game.Click(Panel + "Level");
             Assert.True(Asked(game, "CSLogic_GetRankingVal", "2"));
-            Assert.True(Shows(game, Panel + "RankingList/Makes/Content/Ranking1/SroceValue", "等级：12"));
+            Assert.True(game.Shows(Panel + "RankingList/Makes/Content/Ranking1/SroceValue", "等级：12"));
             Assert.Equal("等级：20", game.Text(Panel + "RankingList/Makes/Content/Ranking(Clone)/SroceValue"));
             game.Click(Panel + "Masonry");
             Assert.True(Asked(game, "CSLogic_GetRankingVal", "3"));
@@ -87,7 +82,7 @@ public class RankingTests
             Assert.False(game.Has(Panel + "RankingList/Makes/Content"));
             game.Click(Panel + "mvp");
             Assert.True(Asked(game, "CSLogic_GetGameStatisticDataValue", "7"));
-            Assert.True(Shows(game, Panel + "ZhouRankingList/Makes/Content/Ranking(Clone)/SroceValue", "MVP：1"));
+            Assert.True(game.Shows(Panel + "ZhouRankingList/Makes/Content/Ranking(Clone)/SroceValue", "MVP：1"));
         }
     }
 }

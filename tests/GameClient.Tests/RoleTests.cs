@@ -11,10 +11,6 @@ public class RoleTests
     // Role 1 activated for good, role 2 got but not activated.
     const string Roles = "CSLogic_GetSelectRoleStart => SCLogic_GetSelectRoleStart $I1 I:2 I:1 I:1 I:1 S:F S:签到 S:\"\" I:1 S:\"2017-01-01 00:00:00\" S:\"\" S:\"\" I:0 I:0 I:0 I:0 I:0 I:0 I:2 I:2 I:0 S:M S:商城 S:\"\" I:1 S:\"2017-01-01 00:00:00\" S:\"\" S:\"\" I:0 I:0 I:0 I:0 I:0 I:0 I:2 I:0 I:0";
 
-    static bool Shows(Game game, string path, string text)
-    {
-        return game.WaitFor(() => game.Has(path) && game.Text(path) == text);
-    }
 
     [Fact]
     public void ARoleGotIsActivatedForItsGold()
@@ -23,21 +19,21 @@ public class RoleTests
         {
             game.EnterLobby();
             game.Click(Lobby + "b_Role");
-            Assert.True(Shows(game, Panel + "Bottom/Get", "已获得 3/35"));
+            Assert.True(game.Shows(Panel + "Bottom/Get", "已获得 3/35"));
             Assert.Equal("3/10", game.Text(List + "user1/Number/Text"));
-            Assert.True(Shows(game, List + "user2/Text", "<color=orange>未激活</color>"));
+            Assert.True(game.Shows(List + "user2/Text", "<color=orange>未激活</color>"));
             Assert.Equal("未获得", game.Text(List + "user3/Text"));
             Assert.False(game.Has(List + "user1/Text"));
 
             game.Click(List + "user2");
             Assert.Equal(new[] { "1001", "2" }, game.Received("CSRoom_SelectRoleInfo").Fields);
-            Assert.True(Shows(game, Panel + "RoleInfo/Attribute/BaseInfo/Name/Text", "君子雷"));
+            Assert.True(game.Shows(Panel + "RoleInfo/Attribute/BaseInfo/Name/Text", "君子雷"));
             Assert.Equal("80", game.Text(Panel + "RoleInfo/Attribute/Information/jg/Text"));
             game.Click(Panel + "RoleInfo/Active");
             Assert.Contains("激活消耗<color=#f90>金币</color><color=#f00>5000</color>", game.Text(Panel + "Message(Clone)/Message/Body/Text"));
             game.Click(Panel + "Message(Clone)/Message/Yes");
             Assert.Equal(new[] { "1001", "2" }, game.Received("CSLogic_ActivatePlayer").Fields);
-            Assert.True(Shows(game, Panel + "Message(Clone)/Message/Body/Text", "恭喜你，成功激活球员将军！"));
+            Assert.True(game.Shows(Panel + "Message(Clone)/Message/Body/Text", "恭喜你，成功激活球员将军！"));
             Assert.Equal(0, Root.data.MyUser.Gold);
             Assert.Equal("0", game.Text(Lobby + "o_Gold/t_GoldNumber"));
             Assert.Equal(new Color(1f, 1f, 1f), game.Find(List + "user2/Image").GetComponent<Image>().color);
@@ -52,7 +48,7 @@ public class RoleTests
         {
             game.EnterLobby();
             game.Click(Lobby + "b_Role");
-            Assert.True(Shows(game, List + "user2/Text", "<color=orange>未激活</color>"));
+            Assert.True(game.Shows(List + "user2/Text", "<color=orange>未激活</color>"));
             Root.data.MyUser.Gold = 4999;
             game.Click(List + "user2");
             Assert.True(game.WaitFor(() => game.Has(Panel + "RoleInfo/Attribute")));

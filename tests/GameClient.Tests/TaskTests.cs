@@ -10,10 +10,6 @@ public class TaskTests
     const string List = Tasks + "TaskList/Makes/Content/";
     const string Daily = Game.Layer + "DailyTasksCanvas(Clone)/";
 
-    static bool Shows(Game game, string path, string text)
-    {
-        return game.WaitFor(() => game.Has(path) && game.Text(path) == text);
-    }
 
     [Fact]
     public void TheNewPlayersRewardFromTheTaskListShowsTheRoleGot()
@@ -23,7 +19,7 @@ public class TaskTests
             game.EnterLobby();
             game.Click(Lobby + "b_Task");
             Assert.Equal("1001", game.Received("CSLogic_GetTaksList").Fields[0]);
-            Assert.True(Shows(game, List + "yueka/Text", "新手奖励：球员UFO"));
+            Assert.True(game.Shows(List + "yueka/Text", "新手奖励：球员UFO"));
             Assert.Equal("打开领取", game.Text(List + "MRGL/Button/Text"));
             Assert.Equal("3/15", game.Text(List + "MRSS/Button/Text"));
 
@@ -46,10 +42,10 @@ public class TaskTests
         {
             game.EnterLobby();
             game.Click(Lobby + "b_Task");
-            Assert.True(Shows(game, List + "MRGL/Button/Text", "打开领取"));
+            Assert.True(game.Shows(List + "MRGL/Button/Text", "打开领取"));
             game.Click(List + "MRGL/Button");
             Assert.Equal(new[] { "1001", "1" }, game.Received("CSLogic_GetWeeklyRankAward").Fields);
-            Assert.True(Shows(game, "Canvas/Message(Clone)/Message/Body/Text", "每日灌篮任务奖励领取成功。"));
+            Assert.True(game.Shows("Canvas/Message(Clone)/Message/Body/Text", "每日灌篮任务奖励领取成功。"));
             Assert.Equal("已领取", game.Text(List + "MRGL/Button/Text"));
         }
     }
@@ -61,13 +57,13 @@ public class TaskTests
         {
             game.EnterLobby();
             game.Click(Lobby + "b_Task");
-            Assert.True(Shows(game, List + "LJQD/Button/Text", "打开领取"));
+            Assert.True(game.Shows(List + "LJQD/Button/Text", "打开领取"));
             game.Click(List + "LJQD/Button");
             Assert.True(game.WaitFor(() => game.Has(Daily + "LJQD/SignMain/Makes/Content/Line1/Day1/Mask")));
             Assert.True(game.Find(Daily + "LJQD/SignBtn").GetComponent<Button>().interactable);
             game.Click(Daily + "LJQD/SignBtn");
             Assert.Equal("1001", game.Received("CSLogic_UserSign").Fields[0]);
-            Assert.True(Shows(game, Daily + "Message(Clone)/Message/Body/Text", "签到成功，获得金币500！"));
+            Assert.True(game.Shows(Daily + "Message(Clone)/Message/Body/Text", "签到成功，获得金币500！"));
             Assert.Equal(5500, Root.data.MyUser.Gold);
             Assert.Equal("5500", game.Text(Lobby + "o_Gold/t_GoldNumber"));
             Assert.False(game.Find(Daily + "LJQD/SignBtn").GetComponent<Button>().interactable);
@@ -82,7 +78,7 @@ public class TaskTests
         {
             game.EnterLobby();
             game.Click(Lobby + "b_Task");
-            Assert.True(Shows(game, List + "DLJL/Button/Text", "打开领取"));
+            Assert.True(game.Shows(List + "DLJL/Button/Text", "打开领取"));
             game.Click(List + "DLJL/Button");
             Assert.True(game.WaitFor(() => game.Find(Daily + "DLJL/Background/Button").GetComponent<Button>().interactable));
             game.Click(Daily + "DLJL/Background/Button");
@@ -99,7 +95,7 @@ public class TaskTests
         {
             game.EnterLobby();
             game.Click(Lobby + "b_Task");
-            Assert.True(Shows(game, List + "LJQD/Button/Text", "打开领取"));
+            Assert.True(game.Shows(List + "LJQD/Button/Text", "打开领取"));
             game.Click(List + "LJQD/Button");
             game.Click(Daily + "LJQD/SignBtn");
             Assert.True(game.WaitFor(() => game.Has("Canvas/Layer1/Message(Clone)/GetRole")));
@@ -107,7 +103,7 @@ public class TaskTests
             game.Frames(1.2f);
             Assert.Equal("签到成功，获得球员威少！", game.Text("Canvas/Layer1/Message(Clone)/GetRole/Text"));
             game.Server.Push("SCLogic_UserSign I:1001 I:0 I:0");
-            Assert.True(Shows(game, Daily + "Message(Clone)/Message/Body/Text", "签到失败，请检测你的网络！"));
+            Assert.True(game.Shows(Daily + "Message(Clone)/Message/Body/Text", "签到失败，请检测你的网络！"));
         }
     }
 }
