@@ -6,12 +6,10 @@
 // Usage: Player [SCRIPT]. Without SCRIPT the commands come from standard input (the player exits at its end);
 // with SCRIPT the file's commands run and then the player exits. It also exits when the game calls Application.Quit.
 using System;
-using System.Collections;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -141,15 +139,13 @@ public static class Player
         Frames(AfterCommand);
     }
 
-    static readonly FieldInfo Components = typeof(GameObject).GetField("components", BindingFlags.NonPublic | BindingFlags.Instance);
-
     // One line per active object: name, then what its widgets hold.
     static void Show(GameObject go, int depth)
     {
         if (!go.activeSelf)
             return;
         string s = new string(' ', depth * 2) + go.name;
-        foreach (Component c in (IEnumerable)Components.GetValue(go))     // read as is: GetComponent adds to placeholders
+        foreach (Component c in go.GetComponents<Component>())     // what it holds (its Transform among them)
         {
             if (c is Text) s += "  text=\"" + (((Text)c).text ?? "").Replace("\n", "\\n") + "\"";
             else if (c is Image && ((Image)c).sprite != null) s += "  sprite=" + ((Image)c).sprite.name;
