@@ -45,6 +45,7 @@ public class TutorialTests
     static List<string> PlayThrough(Game game, int chapter, int most = 400)
     {
         List<string> clicks = new List<string>();
+        HashSet<GameObject> used = new HashSet<GameObject>();  // lobby hands already followed: a step may leave its hand behind
         string last = null;
         for (int same = 0; GameObject.Find("Canvas").GetComponent<TeachingFromCanvas>() != null && clicks.Count < most && same < 12; )
         {
@@ -53,7 +54,7 @@ public class TutorialTests
             Transform top = GameObject.Find("Canvas/Layer1").transform.Cast<Transform>().LastOrDefault(t => t.gameObject.activeSelf);
             GameObject panel = top != null && top.name != "TeachingFromCanvas(Clone)" && top.name != "MainCanvas(Clone)" ? top.gameObject : null;
             GameObject target = Active("Yes").FirstOrDefault(g => g.transform.parent.name == "Message")
-                ?? Active("HandObj(Clone)").OrderBy(h => !Path(h).Contains("(Clone)/Mask/")).Select(h => Clickable(h.transform.parent)).FirstOrDefault(g => g != null && (panel == null || Path(g).StartsWith(Path(top.gameObject) + "/")))
+                ?? Active("HandObj(Clone)").Where(h => !used.Contains(h)).OrderBy(h => !Path(h).Contains("(Clone)/Mask/")).Select(h => Clickable(h.transform.parent)).FirstOrDefault(g => g != null && (panel == null || Path(g).StartsWith(Path(top.gameObject) + "/")))
                 ?? (panel != null ? panel.transform.Find("Close").gameObject : null)
                 ?? game.Find(Teach + "Chapter" + chapter + "/MsgPlan/Mask")
                 ?? game.Find(Teach + "Game/Background");
@@ -62,6 +63,7 @@ public class TutorialTests
             same = now == last ? same + 1 : 0;
             last = now;
             clicks.Add(Path(target));
+            used.UnionWith(Active("HandObj(Clone)").Where(h => Clickable(h.transform.parent) == target && Path(target).Contains("MainCanvas(Clone)/")));
             Engine.Click(target);
             game.Frames(0.5f);
             System.Threading.Thread.Sleep(5);  // the server's answer to what the step sent
@@ -108,10 +110,12 @@ public class TutorialTests
         }
     }
 
-    // Chapter 2 plays a scripted match (passing to 加嫂 by her picture); chapter 4 opens the user info, the tasks and
-    // the ranking over the lobby, each closed again by the user.
+    // Chapter 2 plays a scripted match (passing to 加嫂 by her picture); chapter 3 a match, then points at the lobby's
+    // tasks, shop, players, bag, gold and diamonds in turn; chapter 4 opens the user info, the tasks and the ranking over
+    // the lobby, each closed again by the user.
     [Theory]
     [InlineData(2, 4, "TeachingFromCanvas(Clone)/Game/Player1")]
+    [InlineData(3, 5, "MainCanvas(Clone)/Mask/b_Masonry")]
     [InlineData(4, 7, "TaskFromCanvas(Clone)/Close")]
     public void AChapterRunsFromTheListToItsEndAndIsRecorded(int chapter, int part, string pointed)
     {

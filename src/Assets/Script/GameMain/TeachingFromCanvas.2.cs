@@ -32,26 +32,25 @@ public partial class TeachingFromCanvas : PanelBase
         OnClick_2();
     }
 
-    //按预制体打开面板（主界面已打开的不再重复）
+    //按预制体打开面板（主界面按钮已打开的不再重复），引导进到下一步
     public void BtnOpen(GameObject Prefab)
     {
-        if (Main.parent.Find(Prefab.name + "(Clone)") != null)
-            return;
-        GameObject Panel = Instantiate(Prefab);
-        Panel.transform.SetParent(Main.parent, false);
+        typeof(PanelMgr).GetMethod("OpenPanel").MakeGenericMethod(System.Type.GetType(Prefab.name))
+            .Invoke(PanelMgr.instance, new object[] { Prefab.name, new object[] { Root.data } });
+        StepVal++;
     }
 
-    //主界面按钮不再等待引导面板关闭
+    //点击主界面按钮时已进到下一步：面板关闭不再进一步
     public void CloseCanvasBtnLL()
     {
         StopCoroutine("CloseCanvasBtn");
     }
 
     //回到教学界面，指引刚打开的面板
-    public void OpenTask() { OpenTeachingCanvas("TaskFromCanvas", 5); }
-    public void OpenMalls() { OpenTeachingCanvas("MallsFromCanvas", 5); }
-    public void OpenRole() { OpenTeachingCanvas("RoleFromCanvas", 5); }
-    public void OpenPackage() { OpenTeachingCanvas("PackageFromCanvas", 5); }
-    public void OpenMasonry() { OpenTeachingCanvas("MasonryFromCanvas", 5); }
+    public void OpenTask() { CloseCanvasBtnLL(); OpenTeachingCanvas("TaskFromCanvas", 5); }
+    public void OpenMalls() { CloseCanvasBtnLL(); OpenTeachingCanvas("MallsFromCanvas", 5); }
+    public void OpenRole() { CloseCanvasBtnLL(); OpenTeachingCanvas("RoleFromCanvas", 5); }
+    public void OpenPackage() { CloseCanvasBtnLL(); OpenTeachingCanvas("PackageFromCanvas", 5); }
+    public void OpenMasonry() { CloseCanvasBtnLL(); OpenTeachingCanvas("MasonryFromCanvas", 5); }
     #endregion
 }

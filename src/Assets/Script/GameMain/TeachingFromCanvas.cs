@@ -1965,6 +1965,7 @@ public partial class TeachingFromCanvas : PanelBase
                 else
                 {
                     StepVal = 83;
+                    Main.gameObject.SetActive(true);
                     PlanClick5(Chapter5, Message1, text1, Img1, Message2, text2, Img2);
                 }
                
