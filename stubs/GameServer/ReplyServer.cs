@@ -94,8 +94,7 @@ public class ReplyServer
         Console.WriteLine("server: client connected");
         try
         {
-            foreach (string r in Lookup("@connect"))
-                Send(s, r, null);
+            Reply(s, Lookup("@connect"), null);
             byte[] head = new byte[4];
             while (ReadAll(s, head))
             {
@@ -138,6 +137,12 @@ public class ReplyServer
         List<string> list = Lookup(req.Name);
         if (list.Count == 0)
             Console.WriteLine("server: no reply for " + req.Name);
+        Reply(s, list, req);
+    }
+
+    // Sends the reply lines in order, but never a billing success.
+    void Reply(NetworkStream s, List<string> list, Request req)
+    {
         foreach (string r in list)
         {
             string name = Tokens(r)[0];

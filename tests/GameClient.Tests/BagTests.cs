@@ -127,7 +127,8 @@ public class BagTests
     [Fact]
     public void VipPanelShowsTheLevelsAndClaimsTodaysReward()
     {
-        using (Game game = new Game("CSLogic_SelectVIPLevel => SCLogic_SelectVIPLevel $I1 I:0 I:10"))
+        using (Game game = new Game(UserInfo, "CSLogic_SelectVIPLevel => SCLogic_SelectVIPLevel $I1 I:0 I:10",
+            "CSLogic_GetVIPProp => SCLogic_GetVipProp $I1 I:1 S:扫荡券 I:5"))
         {
             game.EnterLobby();
             game.Click(Lobby + "b_VIPLevel");
@@ -149,11 +150,27 @@ public class BagTests
     [Fact]
     public void VipRewardIsClaimedOnceADay()
     {
-        using (Game game = new Game("CSLogic_SelectVIPLevel => SCLogic_SelectVIPLevel $I1 I:1 I:10"))
+        using (Game game = new Game(UserInfo, "CSLogic_SelectVIPLevel => SCLogic_SelectVIPLevel $I1 I:1 I:10"))
         {
             game.EnterLobby();
             game.Click(Lobby + "b_VIPLevel");
             Assert.True(game.WaitFor(() => ShopTests.TextOf(game, Vip + "Button/Text") == "已领取"));
+            game.Click(Vip + "Button");
+            game.Frames(0.3f);
+            Assert.Empty(game.Sent("CSLogic_GetVIPProp"));
+        }
+    }
+
+    [Fact]
+    public void VipPanelRefusesTheClaimOfAnUnpaidAccount()
+    {
+        using (Game game = new Game())
+        {
+            game.EnterLobby();
+            game.Click(Lobby + "b_VIPLevel");
+            Assert.True(game.WaitFor(() => (ShopTests.TextOf(game, Vip + "VIPInfo") ?? "") == "当前充值<color=red>0</color>元    当前VIP等级<color=red>0</color>"));
+            game.Click(Vip + "LayouMain/Makes/Content/VIP1");
+            Assert.False(game.Find(Vip + "Button").GetComponent<Button>().interactable);
             game.Click(Vip + "Button");
             game.Frames(0.3f);
             Assert.Empty(game.Sent("CSLogic_GetVIPProp"));

@@ -152,6 +152,21 @@ public class ShopTests
     }
 
     [Fact]
+    public void PaidLinesUnderConnectAreNeverSent()
+    {
+        using (Game game = new Game("@connect => SCLogic_PayResults I:0 I:450 I:570 I:45 I:1", "@connect => SCBroad_System I:0 S:connected"))
+        {
+            game.EnterLobby();
+            game.Click(Lobby + "o_Masonry/b_Masonry");
+            Assert.True(NetMgr.srvConn.Connect("127.0.0.1", game.Server.Port));  // the connect lines again, the panel listening
+            Assert.True(game.Shows("Canvas/Tips/t_WorldMessage", "<color=red>【公告】</color>connected"));
+            game.Frames(0.3f);
+            Assert.Equal(120, Root.data.MyUser.Masonry);
+            Assert.False(game.Has(Masonry + "Message(Clone)"));
+        }
+    }
+
+    [Fact]
     public void MasonryPaidResultAddsTheDiamonds()
     {
         using (Game game = new Game())
