@@ -27,7 +27,6 @@ namespace UnityEngine
         class Invocation { public MonoBehaviour owner; public string name; public float due, rate; }
 
         public static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
-        public static bool IsPlaceholder(GameObject go) { return go.placeholder; }
 
         // One frame: Start → Update → coroutines/Invoke → LateUpdate → OnFrame → end-of-frame destroys.
         public static void Step()
@@ -70,7 +69,6 @@ namespace UnityEngine
         {
             PointerDown(go);
             PointerUp(go);
-            Send<IPointerClickHandler>(go, h => h.OnPointerClick(new PointerEventData()));
             var b = go.components.Find(c => c is Button) as Button;
             if (b != null && b.interactable && b.enabled && go.activeInHierarchy) Try(() => b.onClick.Invoke());
         }
@@ -339,7 +337,6 @@ namespace UnityEngine
         {
             invokes.Add(new Invocation { owner = owner, name = name, due = Time.time + time, rate = rate });
         }
-        internal static void CancelInvoke(MonoBehaviour owner) { invokes.RemoveAll(i => i.owner == owner); }
 
         static void RunInvokes()
         {

@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
         // Folder of placeholder files for LoadAll: env UNITY_RESOURCES, else "Resources" beside GameClient.sln.
-        public static string RootPath { get { return root ?? (root = FindRoot()); } set { root = value; } }
+        public static string RootPath { get { return root ?? (root = FindRoot()); } }
 
         static string FindRoot()
         {
@@ -101,7 +101,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, "f:", value.ToString("R", CultureInfo.InvariantCulture)); }
         public static void SetInt(string key, int value) { Set(key, "i:", value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, "s:", value); }
-        public static void DeleteKey(string key) { Data.Remove(key); Save(); }
         public static void Save()
         {
             string json = JsonSerializer.Serialize(Data);
@@ -136,7 +135,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
@@ -154,7 +152,6 @@ namespace UnityEngine
         bool paused;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; paused = false; }
         public void Pause() { if (isPlaying) { isPlaying = false; paused = true; } }

@@ -101,19 +101,10 @@ public class CoreTests
         NetMgr.srvConn.Close();
     }
 
-    static Music BootRoot()
-    {
-        GameObject root = new GameObject("Root");
-        root.AddComponent<PanelMgr>();
-        Music music = root.AddComponent<Music>();
-        new GameObject("Canvas");
-        return music;
-    }
-
     [Fact]
     public void PanelMgrOpensAPanelUnderLayer1AndCloseRemovesIt()
     {
-        BootRoot();
+        Boot.MakeScene();
         Data data = new Data();
         PanelMgr.instance.OpenPanel<SettingsFromCanvas>("", data);
         GameObject canvas = GameObject.Find("Canvas");
@@ -134,7 +125,8 @@ public class CoreTests
     [Fact]
     public void SettingsVolumeIsWhatMusicThenPlaysWith()
     {
-        Music music = BootRoot();
+        Boot.MakeScene();
+        Music music = GameObject.Find("Root").GetComponent<Music>();
         PanelMgr.instance.OpenPanel<SettingsFromCanvas>("", new Data());
         Slider background = GameObject.Find("Canvas/Layer1/SettingsFromCanvas(Clone)").transform.Find("Sound/Music").GetComponent<Slider>();
         Assert.Equal(0.5f, background.value);

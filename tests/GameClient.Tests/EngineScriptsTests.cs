@@ -24,7 +24,8 @@ public class EngineScriptsTests
     [Fact]
     public void WaitResponControllerShowsItsCanvasUnderCanvasAndHidesIt()
     {
-        GameObject canvas = new GameObject("Canvas");
+        Boot.MakeScene();
+        GameObject canvas = GameObject.Find("Canvas");
         WaitResponController.GetInstance().LoadWaitResponseCanvas();
         GameObject wait = GameObject.Find("Canvas/WaitResponseCanvas");
         Assert.NotNull(wait);

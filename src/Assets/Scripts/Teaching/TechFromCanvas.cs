@@ -34,12 +34,11 @@ public class TechFromCanvas : PanelBase
         mask = skintransform.Find("Mask").GetComponent<Button>();
         mask.onClick.AddListener(OnCloseClick);
 
-        //四个教学章节，已完成的显示完成标记
+        //四个教学章节
         for (int i = 1; i < 5; i++)
         {
             int val = i;
             Transform chapter = Main.Find(string.Format("TaskList/Makes/Content/{0}", i));
-            chapter.Find("Finish").gameObject.SetActive(Root.data.MyUser.TeachingChapterVal >= i);
             chapter.Find("Button").GetComponent<Button>().onClick.AddListener(() => { StartTeacherPlan(val); });
         }
     }

@@ -205,7 +205,7 @@ public class FriendsFromCanvas : PanelBase
             {
                 if (item.isNewMgs)
                 {
-                    GameObject.Find("MainCanvas(Clone)/b_Friends/Info").gameObject.SetActive(true);
+                    GameObject.Find("MainCanvas(Clone)").transform.Find("b_Friends/Info").gameObject.SetActive(true);
                 }
             }
         }
@@ -251,7 +251,7 @@ public class FriendsFromCanvas : PanelBase
         FriendPanel.gameObject.SetActive(false);
         AddPanel.gameObject.SetActive(true);
         Main.Find("Add/Info").gameObject.SetActive(false);
-        GameObject.Find("MainCanvas(Clone)/b_Friends/Info").gameObject.SetActive(false);
+        GameObject.Find("MainCanvas(Clone)").transform.Find("b_Friends/Info").gameObject.SetActive(false);
     }
     #endregion
 

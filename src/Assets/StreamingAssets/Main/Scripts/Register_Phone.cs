@@ -84,8 +84,8 @@ public class Register_Phone : PanelBase {
 			warn.transform.Find("Yes").transform.GetComponent<Button>().onClick.AddListener(() => { Yes_btn(2);});
 			GameObject AudioObj=GameObject.Find("Root");
 			if(AudioObj!=null){
-				Music music=AudioObj.GetComponent<Music>();
-				music.PlayEffectMusic(0);}	
+				Music a=AudioObj.GetComponent<Music>();
+				a.PlayEffectMusic(0);}	
 			return;
 		}
 		if (Register_ID.text == P2_ID.text) {
