@@ -3,6 +3,7 @@
 // real time, and carries out typed commands, one a line:
 //   click PATH · hold PATH SECONDS · type PATH TEXT · toggle PATH on|off · slide PATH VALUE · pick PATH INDEX ·
 //   key NAME · wait SECONDS · show [PATH] · quit          (PATH is a GameObject.Find path; # starts a comment)
+//   A part NAME[n] of PATH is the n-th active object of that name among its siblings, counted from 1.
 // Usage: Player [SCRIPT]. Without SCRIPT the commands come from standard input (the player exits at its end);
 // with SCRIPT the file's commands run and then the player exits. It also exits when the game calls Application.Quit.
 using System;
@@ -10,6 +11,7 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,12 +19,13 @@ using UnityEngine.UI;
 public static class Boot
 {
     // The boot scene: Canvas first (Root.Awake looks it up), Tips under it (MainCanvas reaches it as Canvas/Tips),
-    // then Root with PanelMgr and Music before Root.
+    // their states, then Root with PanelMgr and Music before Root.
     public static void MakeScene()
     {
         GameObject canvas = new GameObject("Canvas");
         canvas.AddComponent<CanvasScaler>();
         new GameObject("Tips").transform.SetParent(canvas.transform, false);
+        PrefabStates.ApplyScene("Boot");    // what the scene held and the scripts read: Resources/Boot.scene.txt
         GameObject root = new GameObject("Root");
         root.AddComponent<PanelMgr>();
         root.AddComponent<Music>();
@@ -114,7 +117,7 @@ public static class Player
                 path = rest.Substring(0, sp);
                 arg = rest.Substring(sp + 1);
             }
-            GameObject go = GameObject.Find(path);
+            GameObject go = Find(path);
             if (go == null)
             {
                 Console.WriteLine("no object " + path);
@@ -137,6 +140,28 @@ public static class Player
             }
         }
         Frames(AfterCommand);
+    }
+
+    // A GameObject.Find path, in which a part NAME[n] is the n-th active sibling of that name (from 1).
+    public static GameObject Find(string path)
+    {
+        string[] parts = path.Split('/');
+        int i = Array.FindIndex(parts, p => p.EndsWith("]"));
+        if (i <= 0)
+            return GameObject.Find(path);
+        GameObject go = GameObject.Find(string.Join("/", parts, 0, i));
+        for (; i < parts.Length && go != null; i++)
+        {
+            string name = parts[i];
+            int n = 1, open = name.LastIndexOf('[');
+            if (name.EndsWith("]") && open > 0)
+            {
+                n = int.Parse(name.Substring(open + 1, name.Length - open - 2));
+                name = name.Substring(0, open);
+            }
+            go = go.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf && g.name == name).Skip(n - 1).FirstOrDefault();
+        }
+        return go;
     }
 
     // One line per active object: name, then what its widgets hold.

@@ -194,7 +194,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject s, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(s.m_Name, false) { m_Active = s.m_Active, placeholder = s.placeholder };
+            var g = new GameObject(s.m_Name, false) { m_Active = s.m_Active, placeholder = s.placeholder, container = s.container };
             map[s] = g;
             map[s.transform] = g.transform;
             g.transform.CopyFrom(s.transform);

@@ -29,7 +29,8 @@ namespace UnityEngine
 
         public static Object Load(string path) { return Load<GameObject>(path); }
 
-        // A blank prefab (not in the scene) / Sprite / AudioClip named after the last part of the path, one per path.
+        // A blank prefab (not in the scene) / Sprite / AudioClip named after the last part of the path, one per path;
+        // a prefab gets the states that Resources/PATH.prefab.txt ships (see PrefabStates).
         public static T Load<T>(string path) where T : Object
         {
             string key = typeof(T).Name + ":" + path;
@@ -40,6 +41,7 @@ namespace UnityEngine
                     : (Object)Activator.CreateInstance(typeof(T), true);
                 o.name = name;
                 cache[key] = o;
+                if (o is GameObject prefab) PrefabStates.ApplyPrefab(prefab, path);
             }
             return o as T;
         }

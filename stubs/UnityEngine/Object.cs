@@ -45,7 +45,7 @@ namespace UnityEngine
 
     public sealed class GameObject : Object
     {
-        internal bool m_Active = true, placeholder, asset;
+        internal bool m_Active = true, placeholder, asset, container;
         internal readonly List<Component> components = new List<Component>();
 
         public GameObject() : this("New Game Object") { }

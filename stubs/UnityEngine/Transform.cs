@@ -56,7 +56,8 @@ namespace UnityEngine
             list.Insert(Math.Clamp(index, 0, list.Count), item);
         }
 
-        // Walks the '/' parts; a missing part is made as an empty active placeholder, except "(Clone)" names.
+        // Walks the '/' parts; a missing part is made as an empty active placeholder, except "(Clone)" names and
+        // below a container (an object whose children only the code adds).
         public Transform Find(string n)
         {
             Transform t = this;
@@ -65,7 +66,7 @@ namespace UnityEngine
                 Transform next = t.children.Find(c => c.m_GameObject.m_Name == part);
                 if (next is null)
                 {
-                    if (part.EndsWith("(Clone)")) return null;
+                    if (part.EndsWith("(Clone)") || t.m_GameObject.container) return null;
                     next = Engine.Placeholder(part, t).transform;
                 }
                 t = next;

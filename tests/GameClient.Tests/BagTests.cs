@@ -45,7 +45,6 @@ public class BagTests
         using (Game game = OpenBag("SCLogic_UseLaBa $I1 I:0 I:4"))
         {
             game.Click(Bag + "PostionList/Horn/use");
-            ShopTests.Child(game, Bag + "UseHorn/InputField");
             game.Type(Bag + "UseHorn/InputField", "大家好");
             game.Click(Bag + "UseHorn/Button");
             Assert.Equal(new[] { "1001", "19", "大家好" }, game.Received("CSLogic_UseGoods").Fields);
@@ -59,9 +58,9 @@ public class BagTests
         using (Game game = OpenBag("SCLogic_UseSportsDrinks $I1 I:0 S:将军 I:1"))
         {
             game.Click(Bag + "PostionList/SportDrinks/use");
-            Transform players = game.Find(Bag + "UseSportDrinks/FriendList/Mask/Content").transform;
-            Assert.Equal(3, players.childCount);
-            Engine.Click(players.GetChild(1).gameObject);
+            string players = Bag + "UseSportDrinks/FriendList/Mask/Content";
+            Assert.Equal(3, game.Find(players).transform.childCount);
+            game.Click(players + "/PackagePlayerImg(Clone)[2]");
             game.Click(Bag + "UseSportDrinks/Button");
             Assert.Equal(new[] { "1001", "20", "2" }, game.Received("CSLogic_UseGoods").Fields);
             Assert.True(game.WaitFor(() => game.Has(Bag + "Message(Clone)")));
@@ -76,7 +75,6 @@ public class BagTests
         using (Game game = OpenBag("SCLogic_UseNameCard $I1 I:0 I:0 $S3"))
         {
             game.Click(Bag + "PostionList/ChangeName/use");
-            ShopTests.Child(game, Bag + "UseChangeName/InputField");
             game.Type(Bag + "UseChangeName/InputField", "Newman");
             game.Click(Bag + "UseChangeName/Button");
             Assert.Equal(new[] { "1001", "21", "Newman" }, game.Received("CSLogic_UseGoods").Fields);
@@ -107,16 +105,13 @@ public class BagTests
         using (Game game = OpenBag("SCLogic_UseLaBa $I1 I:0 I:4"))
         {
             game.Click(Bag + "PostionList/ChangeName/use");
-            ShopTests.Child(game, Bag + "UseChangeName/InputField");
             game.Type(Bag + "UseChangeName/InputField", "");
             game.Click(Bag + "UseChangeName/Button");
             game.Click(Bag + "PostionList/ChangeName/use");
-            ShopTests.Child(game, Bag + "UseChangeName/InputField");
             game.Type(Bag + "UseChangeName/InputField", "a!b");
             game.Click(Bag + "UseChangeName/Button");
             Assert.Equal("名字中包含敏感词或特殊字符请重新输入！", game.Text(Game.Layer + "Prompt(Clone)/Text"));
             game.Click(Bag + "PostionList/Horn/use");
-            ShopTests.Child(game, Bag + "UseHorn/InputField");
             game.Type(Bag + "UseHorn/InputField", "   ");
             game.Click(Bag + "UseHorn/Button");
             game.Frames(0.3f);

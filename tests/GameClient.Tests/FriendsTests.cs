@@ -68,7 +68,6 @@ public class FriendsTests
     {
         using (Game game = Open())
         {
-            game.Find(List + "Friend(Clone)").transform.Find("Select").gameObject.SetActive(false);  // as the prefab holds it
             game.Click(Panel + "FriendPanel/DeleteBtn");
             Assert.Equal("请选择删除玩家头像再单击删除按钮！", Box(game));
             game.Click(Panel + "Message(Clone)/Message/Yes");
@@ -167,6 +166,20 @@ public class FriendsTests
             game.Click(Panel + "FriendPanel/Black_DeleteBtn");
             Assert.Equal(new[] { "1001", "1005" }, game.Received("CSLogic_DeleteBlack").Fields);
             Assert.False(game.Has(List + "Friend(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void AMessageLeftUnreadShowsTheLobbysBadgeOnClosing()
+    {
+        using (Game game = Open())
+        {
+            game.Server.Push("SCLogic_SendFriendCharMsg I:0 I:1002 S:psst");
+            Assert.True(game.WaitFor(() => game.Has(List + "Friend(Clone)/Info")));
+            game.Click(Panel + "Add");
+            Assert.False(game.Has(Game.Layer + "MainCanvas(Clone)/b_Friends/Info"));
+            game.Click(Panel + "Close");
+            Assert.True(game.Has(Game.Layer + "MainCanvas(Clone)/b_Friends/Info"));
         }
     }
 

@@ -52,13 +52,14 @@ public sealed class Game : IDisposable
 
     public void Frames(float seconds) { Engine.Run(seconds); }
 
-    public GameObject Find(string path) { return GameObject.Find(path); }
+    // PATH as the player takes it (a part NAME[n]: the n-th active sibling of that name).
+    public GameObject Find(string path) { return Player.Find(path); }
 
-    public bool Has(string path) { return GameObject.Find(path) != null; }
+    public bool Has(string path) { return Player.Find(path) != null; }
 
     public void Click(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Player.Find(path);
         Assert.True(go != null, "no object " + path);
         Engine.Click(go);
         Engine.Run(0.2f);
@@ -66,12 +67,12 @@ public sealed class Game : IDisposable
 
     public void Type(string path, string text)
     {
-        InputField field = GameObject.Find(path).GetComponent<InputField>();
+        InputField field = Player.Find(path).GetComponent<InputField>();
         field.text = text;
         field.onEndEdit.Invoke(text);
     }
 
-    public string Text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
+    public string Text(string path) { return Player.Find(path).GetComponent<Text>().text; }
 
     // Waits until the object exists and shows the text.
     public bool Shows(string path, string text) { return WaitFor(() => Has(path) && Text(path) == text); }

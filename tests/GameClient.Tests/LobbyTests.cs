@@ -9,21 +9,6 @@ public class LobbyTests
     const string Chat = "Canvas/Chat/ChatObj/";
     const string Tips = "Canvas/Tips/";
 
-    // The boot scene's chat labels (the scene is not written; Root compares the selected label with them).
-    internal static void ChatLabels()
-    {
-        Transform list = GameObject.Find(Chat + "DropDownList/Candidate").transform;
-        list.Find("World/Text").GetComponent<Text>().text = "世界聊天";
-        list.Find("Room/Text").GetComponent<Text>().text = "当前聊天";
-    }
-
-    // Types into an input field that the code looks up only when it reads it (made by that look-up, as the prefab held it).
-    internal static void Type(Game game, string parent, string field, string text)
-    {
-        game.Find(parent).transform.Find(field);
-        game.Type(parent + "/" + field, text);
-    }
-
     [Fact]
     public void TheLobbyShowsTheUsersDataAndUpdatesIt()
     {
@@ -48,11 +33,10 @@ public class LobbyTests
         using (Game game = new Game())
         {
             game.EnterLobby();
-            ChatLabels();
             game.Click(Chat + "b_Chat");
             Assert.Equal("世界聊天", game.Text(Chat + "DropDownList/Select/Text"));
             Assert.False(game.Has(Chat + "DropDownList/Candidate/Room"));   // no room channel in the lobby
-            Type(game, "Canvas/Chat/ChatObj", "NewsInput", "hello all");
+            game.Type(Chat + "NewsInput", "hello all");
             game.Click(Chat + "Button");
             Assert.Equal(new[] { "1001", "hello all" }, game.Received("CSLogic_WorldMessage").Fields);
             Transform world = game.Find(Chat + "WorldNews/NewsConter/Makes/Content").transform;
@@ -70,14 +54,13 @@ public class LobbyTests
         using (Game game = new Game())
         {
             game.EnterLobby();
-            ChatLabels();
             game.Click(Chat + "b_Chat");
-            Type(game, "Canvas/Chat/ChatObj", "NewsInput", "   ");
+            game.Type(Chat + "NewsInput", "   ");
             game.Click(Chat + "Button");
-            Type(game, "Canvas/Chat/ChatObj", "NewsInput", "you sb");
+            game.Type(Chat + "NewsInput", "you sb");
             game.Click(Chat + "Button");
             Assert.Equal("you *", game.Received("CSLogic_WorldMessage").Fields[1]);
-            Type(game, "Canvas/Chat/ChatObj", "NewsInput", new string('a', 40));
+            game.Type(Chat + "NewsInput", new string('a', 40));
             game.Click(Chat + "Button");
             Assert.True(game.WaitFor(() => game.Sent("CSLogic_WorldMessage").Count == 2));
             Assert.Equal(new string('a', 35), game.Received("CSLogic_WorldMessage").Fields[1]);
@@ -97,7 +80,6 @@ public class LobbyTests
             Assert.True(game.WaitFor(() => game.Text(Tips + "t_WorldMessage") == "<color=red>【公告】</color>server restarts at 3"));
             game.Frames(9);
             Assert.Equal("", game.Text(Tips + "t_WorldMessage"));
-            game.Find(Tips + "LaBaMessageList").SetActive(false);  // as the scene holds it
             game.Click(Tips + "Trumpet");
             Transform list = game.Find(Tips + "LaBaMessageList/Makes/Content").transform;
             Assert.Equal("<color=red>【公告】</color>server restarts at 3", list.GetChild(0).Find("Text").GetComponent<Text>().text);
@@ -119,7 +101,6 @@ public class LobbyTests
             game.Server.Push("SCLogic_SendFriendCharMsg I:0 I:1002 S:\"hi there\"");
             Assert.True(game.WaitFor(() => game.Has(Lobby + "b_Friends/Info")));
             Assert.Equal("hi there", Root.data.ChatMsg[0].Msg);
-            game.Find(Lobby + "RuleCard").SetActive(false);  // as the prefab holds it
             game.Click(Lobby + "Rule");
             Assert.True(game.Has(Lobby + "RuleCard/hexintxt"));
             game.Click(Lobby + "RuleCard/kapai");

@@ -59,6 +59,7 @@ public class MatchTests
             Assert.True(game.WaitFor(() => game.Find(G + "Midle/ShowOutHandCard").transform.childCount > 0));
 
             // game over (the surrender's answer), the settlement's data arrives meanwhile
+            game.Click(G + "Menu");
             game.Click(G + "MenuClick/Surrender");
             Assert.True(game.WaitFor(() => Root.data.MyUser.CurrentExperience == 320));
             Assert.Equal("EXP:+20", game.Text(G + "GameOver/Midle/EXP/Text"));
@@ -68,6 +69,8 @@ public class MatchTests
             string s = Game.Layer + "SettlementCanvas(Clone)";
             Assert.True(game.Has(s), "settlement"); Assert.False(game.Has(G.TrimEnd('/')), "layout");
             Assert.Equal("Tester", game.Text(s + "/User1/UserName"));
+            Assert.True(game.Has(s + "/User1/Shine"));
+            Assert.False(game.Has(s + "/User2/Shine"));
             Assert.Equal("<color=#ff0000ff>2</color>", game.Text(s + "/User1/GL"));
             game.Click(s + "/OKBtn");
             Assert.Equal("1001", game.Received("CSRoom_GameOverEnterRoom").Fields[0]);
@@ -119,7 +122,7 @@ public class MatchTests
         {
             OpenMatch(game);
             string button = G + "MenuClick/Trusteeship";
-            Part(game, "MenuClick/Trusteeship/Text").GetComponent<Text>().text = "托管";  // the prefab's label
+            game.Click(G + "Menu");
             game.Click(button);
             Assert.Equal(new[] { "1001", "1" }, game.Received("CSRoom_TrusteeshipButtonClick").Fields);
             Assert.True(game.WaitFor(() => Shown(game, "Player1/userImg/TouGuan")));
@@ -128,6 +131,18 @@ public class MatchTests
             Assert.True(game.WaitFor(() => !Shown(game, "Player1/userImg/TouGuan")));
             Assert.Equal(new[] { "1001", "2" }, game.Sent("CSRoom_TrusteeshipButtonClick").Last().Fields);
             Assert.Equal("托管", Part(game, "MenuClick/Trusteeship/Text").GetComponent<Text>().text);
+        }
+    }
+
+    [Fact]
+    public void ThePassCardIsLitWhenTheBallAllowsIt()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            game.Server.Push("SCRoom_BallByOperator I:0 I:1001 I:15 I:2 I:0 I:1");  // shot and pass playable
+            Assert.True(game.WaitFor(() => !Dimmed(game.Find(Hand + "Card_1_2(Clone)"))));
+            Assert.False(Dimmed(game.Find(Hand + "Card_0_1(Clone)")));
         }
     }
 
@@ -154,6 +169,8 @@ public class MatchTests
             game.Server.Push("SCRoom_StateBuf I:0 I:1004 I:1 I:1 I:0");
             Assert.True(game.WaitFor(() => game.Has(G + "Player4/statelist/FengJin")));
             Assert.Equal("FengJin1", game.Find(G + "Player4/statelist/FengJin/Image").GetComponent<Image>().sprite.name);
+            game.Frames(2.1f);  // its icon is checked every 2 s
+            Assert.Equal("FengJin", game.Find(G + "Player4/statelist/FengJin").GetComponent<Image>().sprite.name);
             game.Server.Push("SCRoom_StateBuf I:0 I:1004 I:1 I:0 I:0");
             Assert.True(game.WaitFor(() => !game.Has(G + "Player4/statelist/FengJin")));
         }
@@ -221,11 +238,8 @@ public class MatchTests
             Music music = game.Find("Root").GetComponent<Music>();
             Assert.Same(music.BackGroundMusic[1], Sound(music.BackGroundObj).clip);
             Assert.True(Sound(music.BackGroundObj).isPlaying);
-            // the prefab's chat box starts hidden, its room channel labelled
-            Part(game, "ChatObj").gameObject.SetActive(false);
-            Part(game, "ChatObj/DropDownList/Candidate/Room/Text").GetComponent<Text>().text = "当前聊天";
             game.Click(G + "Chat");
-            Part(game, "ChatObj/NewsInput").GetComponent<InputField>().text = "pass me";
+            game.Type(G + "ChatObj/NewsInput", "pass me");
             game.Click(G + "ChatObj/Button");
             Assert.Equal(new[] { "1001", "pass me" }, game.Received("CSRoom_ChatMessage").Fields);
             Assert.Equal("【当前】Tester:pass me", Part(game, "ChatObj/News/NewsConter/Makes/Content/ChatList(Clone)").GetComponent<Text>().text);
@@ -245,7 +259,7 @@ public class MatchTests
         using (Game game = new Game())
         {
             OpenMatch(game);
-            Part(game, "Player1/userImg/TouGuan").gameObject.SetActive(false);  // as the prefab holds it
+            game.Click(G + "Menu");
             game.Click(G + "MenuClick/Exit");
             Assert.Equal(new[] { "1001" }, game.Received("CSRoom_ExitButtonClick").Fields);
             Assert.True(game.WaitFor(() => Shown(game, "Player1/userImg/TouGuan")));

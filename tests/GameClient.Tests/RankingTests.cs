@@ -35,6 +35,7 @@ public class RankingTests
             Assert.Equal(new[] { "姓名：Alice", "姓名：Tester" }, Names(game, "RankingList"));
             Assert.Equal("2", game.Text(Panel + "RankingList/Makes/Content/Ranking1/RankValue"));
 
+            Assert.False(game.Has(Panel + "UserInformation"));
             game.Click(Panel + "RankingList/Makes/Content/Ranking(Clone)");
             Assert.Equal(new[] { "1001", "1002" }, game.Received("CSLogic_GetOtherUserInfo").Fields);
             Assert.True(game.Shows(Panel + "UserInformation/Information/ID_zhi", "Alice"));
@@ -75,6 +76,7 @@ public class RankingTests
         {
             game.EnterLobby();
             game.Click(Lobby + "b_RankingList");
+            Assert.False(game.Has(Panel + "mvp"));
             game.Click(Panel + "ZhouBang");
             Assert.Equal(new[] { "1001", "1" }, game.Received("CSLogic_GetGameStatisticDataValue").Fields);
             Assert.True(game.WaitFor(() => Names(game, "ZhouRankingList").Length == 2));

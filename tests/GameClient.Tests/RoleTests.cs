@@ -25,10 +25,12 @@ public class RoleTests
             Assert.Equal("未获得", game.Text(List + "user3/Text"));
             Assert.False(game.Has(List + "user1/Text"));
 
+            Assert.False(game.Has(Panel + "RoleInfo"));
             game.Click(List + "user2");
             Assert.Equal(new[] { "1001", "2" }, game.Received("CSRoom_SelectRoleInfo").Fields);
             Assert.True(game.Shows(Panel + "RoleInfo/Attribute/BaseInfo/Name/Text", "君子雷"));
             Assert.Equal("80", game.Text(Panel + "RoleInfo/Attribute/Information/jg/Text"));
+            Assert.Equal(80f, game.Find(Panel + "RoleInfo/Attribute/Information/jg").GetComponent<Slider>().value);
             game.Click(Panel + "RoleInfo/Active");
             Assert.Contains("激活消耗<color=#f90>金币</color><color=#f00>5000</color>", game.Text(Panel + "Message(Clone)/Message/Body/Text"));
             game.Click(Panel + "Message(Clone)/Message/Yes");

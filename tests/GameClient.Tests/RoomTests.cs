@@ -37,9 +37,6 @@ static class Rooms
         return $" I:{id} S:{name} I:0 I:{level} I:1 I:1 I:0 I:10 I:100 I:10 I:5 I:0 I:100 I:0 I:0 I:0 I:100 I:0 I:0 I:0 I:1000 I:500 I:3 I:3 I:3 I:3 I:3 I:0 I:0 I:3 I:0";
     }
 
-    // An object of a panel's prefab, to give it the state the unwritten prefab has (hidden parts, fixed texts).
-    public static Transform Prefab(string skin, string path) { return Resources.Load<GameObject>(skin).transform.Find(path); }
-
     public static bool Shown(Game game, string panel) { return game.Has(panel.TrimEnd('/')); }
 
     public static void Press(Game game, string path) { Engine.Click(game.Find(path)); game.Frames(0.2f); }
@@ -58,13 +55,6 @@ static class Rooms
     {
         game.EnterLobby();
         Assert.True(game.WaitFor(() => Root.data.MyUser.roleNoviceNumber == 3));
-    }
-
-    // Types into a field that the panel's code looks up only when it reads it.
-    public static void Type(Game game, string panel, string path, string text)
-    {
-        game.Find(panel).transform.Find(path);
-        game.Type(panel + "/" + path, text);
     }
 
     public static Transform Child(Game game, string path, int i) { return game.Find(path).transform.GetChild(i); }
@@ -191,7 +181,7 @@ public class RoomListTests
             game.Click(Rooms.List + "Body/RoomInfo1");
             Assert.True(game.WaitFor(() => game.Has(Rooms.List + "JoinRoom/JoinBtn")));
             Assert.Equal("2001", game.Text(Rooms.List + "JoinRoom/RoomID/Text"));
-            Rooms.Type(game, Rooms.List + "JoinRoom", "Password", "1234");
+            game.Type(Rooms.List + "JoinRoom/Password", "1234");
             game.Click(Rooms.List + "JoinRoom/JoinBtn");
             Assert.Equal(new[] { "1001", "2001", "1", "1234" }, game.Received("CSLogic_JoinPasswordRoom").Fields);
             Assert.True(game.WaitFor(() => game.Has(Rooms.Room + "Head")));
@@ -206,11 +196,11 @@ public class RoomListTests
         {
             game.Click(Rooms.List + "Body/RoomInfo1");
             Assert.True(game.WaitFor(() => game.Has(Rooms.List + "JoinRoom/JoinBtn")));
-            Rooms.Type(game, Rooms.List + "JoinRoom", "Password", "12");
+            game.Type(Rooms.List + "JoinRoom/Password", "12");
             game.Click(Rooms.List + "JoinRoom/JoinBtn");
             Assert.Equal("密码格式不正确，无法进入房间！", game.Text(Rooms.List + "Prompt(Clone)/Text"));
             Assert.Empty(game.Sent("CSLogic_JoinPasswordRoom"));
-            Rooms.Type(game, Rooms.List + "JoinRoom", "Password", "9999");
+            game.Type(Rooms.List + "JoinRoom/Password", "9999");
             game.Click(Rooms.List + "JoinRoom/JoinBtn");
             game.Received("CSLogic_JoinPasswordRoom");
             Assert.True(game.WaitFor(() => game.Has(Game.Layer + "Prompt(Clone)/Text")));
@@ -246,9 +236,6 @@ public class MatchingRoomTests
     static Game OpenTeam(string players, params string[] lines)
     {
         Game game = new Game(Rooms.User(30).Concat(new[] { "CSLogic_GetMatchingRoomInfo => SCLogic_GetMatchingRoomInfo $I1 " + players }).Concat(lines).ToArray());
-        Rooms.Prefab("MainCanvas", "b_SportsRoom/ShowSportsBtn").gameObject.SetActive(false);
-        Rooms.Prefab("MatchingRoom", "ChatObj").gameObject.SetActive(false);
-        Rooms.Prefab("MatchingRoom", "ChatObj/DropDownList/Candidate/Room/Text").GetComponent<Text>().text = "当前聊天";
         Rooms.EnterLobby(game);
         game.Click(Rooms.Lobby + "b_SportsRoom");
         game.Click(Rooms.Lobby + "b_SportsRoom/ShowSportsBtn/Many");
@@ -310,7 +297,6 @@ public class MatchingRoomTests
         }
         using (Game game = new Game(Rooms.User(30, 500)))
         {
-            Rooms.Prefab("MainCanvas", "b_MasonryRoom/ShowMasonryBtn").gameObject.SetActive(false);
             Rooms.EnterLobby(game);
             game.Click(Rooms.Lobby + "b_MasonryRoom");
             game.Click(Rooms.Lobby + "b_MasonryRoom/ShowMasonryBtn/one");
@@ -380,7 +366,7 @@ public class MatchingRoomTests
             Assert.Equal(1, Root.data.matcRoom.UserInfoList[1].Ready);
 
             game.Click(Rooms.Matching + "Chat");
-            Rooms.Type(game, Rooms.Matching + "ChatObj", "NewsInput", "gogo");
+            game.Type(Rooms.Matching + "ChatObj/NewsInput", "gogo");
             game.Click(Rooms.Matching + "ChatObj/Button");
             Assert.Equal(new[] { "1001", "gogo" }, game.Received("CSRoom_ChatMessage").Fields);
             Assert.Equal("【当前】Tester:gogo", game.Find(Rooms.Matching + "Body").transform.parent.Find("ChatObj/News/NewsConter/Makes/Content/ChatList(Clone)").GetComponent<Text>().text);
@@ -410,10 +396,6 @@ public class RoomTests
     static Game Open(string players, params string[] lines)
     {
         Game game = new Game(Rooms.User(20).Concat(new[] { "CSLogic_GetRoomInfo => SCLogic_GetRoomInfo $I1 I:1 I:3001 I:20 " + players }).Concat(lines).ToArray());
-        for (int i = 1; i <= 6; i++)
-            Rooms.Prefab("Room", "Body/User" + i).gameObject.SetActive(false);
-        Rooms.Prefab("Room", "ChatObj").gameObject.SetActive(false);
-        Rooms.Prefab("Room", "ChatObj/DropDownList/Candidate/Room/Text").GetComponent<Text>().text = "当前聊天";
         Rooms.EnterLobby(game);
         game.Click(Rooms.Lobby + "b_ClassicRoom");
         game.Click(Rooms.List + "Bottom/QuickJoinRoom");
@@ -446,6 +428,41 @@ public class RoomTests
             Assert.False(Rooms.Shown(game, Rooms.Room));
             game.Server.Push("SCRoom_EnterGame I:1001 I:0");
             Assert.True(game.WaitFor(() => game.Has(Game.Layer + "GameLayout(Clone)")));
+        }
+    }
+
+    [Fact]
+    public void ThePlayerPickShowsEachPickAndFiltersByPosition()
+    {
+        using (Game game = Open(MasterAndRival))
+        {
+            game.Server.Push("SCLogic_Countdown I:1001 I:1 I:1 I:1001 I:15");
+            Assert.True(game.WaitFor(() => game.Find(Rooms.Room + "Right/Ready").GetComponent<Button>().interactable));
+            game.Click(Rooms.Room + "Right/Ready");
+            string pick = Game.Layer + "SelectRole(Clone)/", roles = pick + "Layout/LayoutAll/Makes/Content/";
+            Assert.True(game.WaitFor(() => game.Has(pick.TrimEnd('/'))));
+            Assert.False(game.Has(pick + "Information"));
+            Assert.False(game.Has(pick + "TeamMateRoles/HeadImg1"));
+            Assert.True(game.WaitFor(() => game.Has(roles + "Player35/Image/own(Clone)")));  // the roles not owned are marked
+            game.Click(roles + "Player3");
+            Assert.Equal(new[] { "1001", "3" }, game.Received("CSRoom_SelectRoleInfo").Fields);
+            Assert.True(game.WaitFor(() => game.Has(pick + "Information")));
+            Assert.Equal(198f, game.Find(pick + "Information/sg").GetComponent<Slider>().value);
+            game.Click(pick + "Select");
+            Assert.Equal(new[] { "1001", "3" }, game.Received("CSRoom_SelectRole").Fields);
+            Assert.True(game.Has(pick + "TeamMateRoles/HeadImg1"));
+            Assert.False(game.Has(pick + "TeamMateRoles/HeadImg2"));
+            game.Server.Push("SCRoom_SelectRole I:1001 I:1002 I:20");
+            Assert.True(game.WaitFor(() => game.Has(pick + "TeamMateRoles/HeadImg2")));
+            game.Server.Push("SCRoom_OtherTeamSelectRole I:1001 I:1005 I:30");
+            Assert.True(game.WaitFor(() => game.Has(pick + "EnemyRoles/HeadImg1")));
+            Assert.False(game.Has(pick + "EnemyRoles/HeadImg2"));
+            game.Click(pick + "qianfengbtn");
+            Assert.True(game.Has(roles + "Player20"));
+            Assert.False(game.Has(roles + "Player3") || game.Has(roles + "Player30"));
+            game.Click(pick + "houweibtn");
+            Assert.True(game.Has(roles + "Player3"));
+            Assert.False(game.Has(roles + "Player20"));
         }
     }
 
@@ -529,7 +546,7 @@ public class RoomTests
         using (Game game = Open(MasterAndRival, "CSLogic_AddFriend => SCLogic_AddFriendApply $I1 I:1"))
         {
             game.Click(Rooms.Room + "Chat");
-            Rooms.Type(game, Rooms.Room + "ChatObj", "NewsInput", "hello");
+            game.Type(Rooms.Room + "ChatObj/NewsInput", "hello");
             game.Click(Rooms.Room + "ChatObj/Button");
             Assert.Equal(new[] { "1001", "hello" }, game.Received("CSLogic_ChatMessage").Fields);
             Transform news = game.Find(Rooms.Room + "Head").transform.parent.Find("ChatObj/News/NewsConter/Makes/Content");

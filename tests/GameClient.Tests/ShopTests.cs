@@ -14,13 +14,6 @@ public class ShopTests
     // The text at the path, or null while the panel's code has not looked the object up yet.
     internal static string TextOf(Game game, string path) { return game.Has(path) ? game.Text(path) : null; }
 
-    // The prefab's child at the path (made on its first look-up, as the code looks it up only when it reads it).
-    internal static GameObject Child(Game game, string path)
-    {
-        int slash = path.LastIndexOf('/');
-        return game.Find(path.Substring(0, slash)).transform.Find(path.Substring(slash + 1)).gameObject;
-    }
-
     [Fact]
     public void MallsSellsADiamondGoodOnConfirmation()
     {
@@ -50,7 +43,6 @@ public class ShopTests
             game.Click(Lobby + "b_Malls");
             game.Click(Malls + "Gold_Btn");
             string goods = Malls + "Gold/GoldMain/Makes/Content/Line2/Goods5";
-            Child(game, goods + "/IsHave").SetActive(false);  // as the prefab holds it: not bought
             game.Click(goods);
             Assert.Equal(new[] { "1001", "16" }, game.Received("CSRoom_SelectRoleInfo").Fields);
             Assert.True(game.WaitFor(() => TextOf(game, Malls + "RoleInfo/Attribute/BaseInfo/Name/Text") == "君子雷"));
@@ -60,6 +52,7 @@ public class ShopTests
             game.Click(Message + "Yes");
             Assert.Equal(new[] { "1001", "4" }, game.Received("CSLogic_Shop").Fields);
             Assert.True(game.WaitFor(() => Root.data.MyUser.Gold == 4500));
+            game.Frames(1.2f);  // the role card turns
             Assert.Equal("获得球员！\n君子雷", game.Text(Malls + "Message(Clone)/GetRole/Text"));
             Assert.Contains(Root.data.RoleInfoList, r => r.roleId == 16 && r.isHave == 1);
             Assert.True(game.Find(goods + "/IsHave").activeSelf);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The way from the start to the lobby.
@@ -9,6 +10,9 @@ public class StartTests
     {
         using (Game game = new Game())
         {
+            game.Frames(0.5f);  // the loading page's bar fills, then the login opens
+            Assert.InRange(game.Find(Game.Layer + "LoadPageCanvas(Clone)/Bar/Process").GetComponent<Image>().fillAmount, 0.4f, 0.6f);
+            Assert.False(game.Has(Game.Layer + "Login_Main(Clone)"));
             game.EnterLobby();
             ReplyServer.Request login = game.Received("CSLogin_Login");
             Assert.Equal(new[] { "13800000000", "secret123" }, login.Fields);

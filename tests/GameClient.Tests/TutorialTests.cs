@@ -23,18 +23,9 @@ public class TutorialTests
         return Engine.Roots.SelectMany(Tree).Where(g => g.name == name && g.activeInHierarchy);
     }
 
-    // The tutorial's prefab as it was made: its chapters' parts hidden until a chapter shows its own.
-    static void ShapePrefab()
-    {
-        Transform skin = Resources.Load<GameObject>("TeachingFromCanvas").transform;
-        for (int i = 1; i < 8; i++)
-            skin.Find("Chapter" + i).gameObject.SetActive(false);
-    }
-
     // Opens a chapter from the lobby's chapter list.
     static void OpenChapter(Game game, int chapter)
     {
-        ShapePrefab();
         game.Click(Game.Layer + "MainCanvas(Clone)/b_Teaching");
         game.Click(Tech + "TaskList/Makes/Content/" + chapter + "/Button");
         Assert.True(game.Has(Teach.TrimEnd('/')));
@@ -140,8 +131,7 @@ public class TutorialTests
             "CSLogic_GetUserInfo => SCLogic_GetUserInfo $I1 S:Tester I:1 I:1 I:5000 I:120 I:3 I:0 I:100 I:0 I:0 I:0 I:0 I:0 I:0 I:3 I:0 I:0 I:0 S:\"\" I:1 I:0 I:0 I:0 I:0 I:0 I:0 I:3 I:0 I:0 I:0 I:0 I:0",
             "CSLogic_TeacherEnd => SCLogic_Chapters $I1 $I2 I:0"))
         {
-            ShapePrefab();
-            game.PhoneLogin("13800000000", "secret123");
+                game.PhoneLogin("13800000000", "secret123");
             Assert.True(game.WaitFor(() => game.Has(Game.Layer + "SelectServerCanvas(Clone)")));
             game.Click(Game.Layer + "SelectServerCanvas(Clone)/Main/Enter");
             Assert.True(game.WaitFor(() => game.Has(Teach + "Chapter1")));

@@ -142,7 +142,6 @@ public class UserMessageFromCanvas : PanelBase
 
         AddBtnToList();
         AddBtnToListRole();
-        RoleHeadImage.sprite = UserImgList[0];//预制体上默认的球员头像（1号）
 
         //展示个人界面
         ProtocolBytes protocol = new ProtocolBytes();

@@ -174,7 +174,7 @@ public class DailyTasksCanvas : PanelBase
         Msg.transform.Find("Message/Title").GetComponent<Text>().text = "奖  励";//标题
 
         Msg.transform.Find("Message/Body/Text").gameObject.SetActive(false);
-        Msg.transform.Find("GetRole").GetComponent<GetRoleAnimation>().gameObject.SetActive(true);//获得新球员奖励框
+        Msg.transform.Find("GetRole").gameObject.SetActive(true);//获得新球员奖励框
         Msg.transform.Find("GetAwardRole").gameObject.SetActive(true);//发放球员奖励框
 
         //头像更换

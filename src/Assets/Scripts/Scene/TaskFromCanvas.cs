@@ -686,7 +686,7 @@ public class TaskFromCanvas:PanelBase
         {
             ShopMessage.transform.Find("Message/Body/Text").GetComponent<Text>().text = string.Empty;
             Sprite Role = Resources.Load<Sprite>("Player/Player/18");
-            ShopMessage.transform.Find("GetRole").GetComponent<GetRoleAnimation>().gameObject.SetActive(true);
+            ShopMessage.transform.Find("GetRole").gameObject.SetActive(true);
             ShopMessage.transform.Find("GetAwardRole").gameObject.SetActive(true);
             ShopMessage.transform.Find("GetRole/RoleCard/role").GetComponent<Image>().sprite = Role;
             ShopMessage.transform.Find("GetAwardRole/RoleImg").GetComponent<Image>().sprite = Role;
