@@ -807,7 +807,7 @@ public class SelectRole : PanelBase
             if (temp_id != -1)
             {
                 string temp_roleName = string.Format("Player{0}", temp_id);
-                GameObject temp_fatherPanel = GameObject.Find(temp_roleName + "/Image");     //之前产生点击的路径
+                Transform temp_fatherPanel = Role_Main.Find(temp_roleName + "/Image");     //之前产生点击的路径
                 temp_fatherPanel.transform.parent.GetComponent<Button>().interactable = true;   //当前该球员 可选
                 Transform temp_child = temp_fatherPanel.transform.Find("otherSelect(Clone)");
                 if (temp_child != null)
