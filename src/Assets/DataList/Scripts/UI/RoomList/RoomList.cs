@@ -237,6 +237,10 @@ public class RoomList : PanelBase
     {
         for (int i = 0; i < 6; i++)
         {
+            if (roomInfo[i] == null)
+            {
+                roomInfo[i] = new RoomListInfo();
+            }
             if (roomInfo[i] != null)
             {
                 roomInfo[i].LevelLimit = 0;
