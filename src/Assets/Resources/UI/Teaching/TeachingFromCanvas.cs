@@ -93,7 +93,7 @@ public partial class TeachingFromCanvas : PanelBase
                 break;
             case 4:
                 Transform Obj = Main.Find("Game/Midle/ShowOutHandCard").transform;
-                for (int i = 0; i < PlayerOutCard_obj.Count; i++)
+                while (PlayerOutCard_obj.Count > 0)
                 {
                     foreach (GameObject item in PlayerOutCard_obj)
                     {
@@ -203,8 +203,8 @@ public partial class TeachingFromCanvas : PanelBase
                 Main.Find("Game/GameOver/Midle/EXP/Text").GetComponent<Text>().text = "EXP+0";
                 Main.Find("Game/GameOver/Midle/Gold_text").GetComponent<Text>().text = "+0";
                 Main.Find("Game/GameOver/Midle/Malls_text").GetComponent<Text>().text = "+0";
-                Main.Find("Game/GameOver/Img/Win_Lin").gameObject.SetActive(true);
-                Main.Find("Game/GameOver/Img/Win").gameObject.SetActive(true);
+                Main.Find("Game/GameOver/Img/Win_Lin").gameObject.SetActive(false);
+                Main.Find("Game/GameOver/Img/Win").gameObject.SetActive(false);
 
                 StepVal++;
                 break;
