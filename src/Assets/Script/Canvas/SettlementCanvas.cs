@@ -124,15 +124,15 @@ public class SettlementCanvas : PanelBase
             {
                 m_ReturnMessage = "由于您的逃跑率过高，账号已锁定，不能进入比赛，请前往商店购买钥匙解锁账号！";
             }
-            if (data.MyUser.ClassicNumber >= data.MyUser.MaxGameNum)
+            if (data.matcRoom.RoomType == 1 && data.MyUser.ClassicNumber >= data.MyUser.MaxGameNum)
             {
                 m_ReturnMessage = "今日经典比赛场次超过当天总次数，无法进入游戏！";
             }
-            if (data.MyUser.ArenaNumber >= data.MyUser.MaxGameNum)
+            if (data.matcRoom.RoomType == 3 && data.MyUser.ArenaNumber >= data.MyUser.MaxGameNum)
             {
                 m_ReturnMessage = "今日竞技比赛场次超过当天总次数,无法进入游戏！";
             }
-            if (data.MyUser.MasonryNumber >= data.MyUser.MaxGameNum)
+            if (data.matcRoom.RoomType == 2 && data.MyUser.MasonryNumber >= data.MyUser.MaxGameNum)
             {
                 m_ReturnMessage = "今日钻石比赛场次超过当天总次数,无法进入游戏！";
             }
