@@ -50,6 +50,7 @@ public class Root : MonoBehaviour
 
     public static Root instance;
     public bool isIn;
+    private Dictionary<GameObject, Coroutine> hideChatRoutines = new Dictionary<GameObject, Coroutine>();
 
     void Awake()
     {         
@@ -1259,8 +1260,7 @@ public class Root : MonoBehaviour
                                 {
                                     Sdta.SetActive(true);
                                     Sdta.transform.Find("Text").GetComponent<Text>().text = chatMsg;
-                                    StopCoroutine("HideChatMsg");
-                                    StartCoroutine("HideChatMsg", Sdta);
+                                    RestartHideChatMsg(Sdta);
                                 }
 
                                 break;
@@ -1278,6 +1278,15 @@ public class Root : MonoBehaviour
             Music Music = Manger.GetComponent<Music>();
             Music.PlayEffectMusic(0);
         }
+    }
+    private void RestartHideChatMsg(GameObject obj)
+    {
+        Coroutine running;
+        if (hideChatRoutines.TryGetValue(obj, out running) && running != null)
+        {
+            StopCoroutine(running);
+        }
+        hideChatRoutines[obj] = StartCoroutine(HideChatMsg(obj));
     }
     IEnumerator HideChatMsg(GameObject obj)
     {
@@ -1358,8 +1367,7 @@ public class Root : MonoBehaviour
                             {
                                 Sdta.SetActive(true);
                                 Sdta.transform.Find("Text").GetComponent<Text>().text = Msg;
-                                StopCoroutine("HideChatMsg");
-                                StartCoroutine("HideChatMsg", Sdta);
+                                RestartHideChatMsg(Sdta);
                             }
 
                             break;
@@ -1430,8 +1438,7 @@ public class Root : MonoBehaviour
                             {
                                 Sdta.SetActive(true);
                                 Sdta.transform.Find("Text").GetComponent<Text>().text = Msg;
-                                StopCoroutine("HideChatMsg");
-                                StartCoroutine("HideChatMsg", Sdta);
+                                RestartHideChatMsg(Sdta);
                             }
 
                             break;
