@@ -742,7 +742,7 @@ public class MallsFromCanvas : PanelBase
                 if (data.MyUser.Gold >= amount) Have = true;
                 break;
             case 13:
-                GoodsID = 1;
+                GoodsID = 3;
                 if (data.MyUser.Gold >= amount) Have = true;
                 break;
             case 16:
@@ -1794,7 +1794,7 @@ public class MallsFromCanvas : PanelBase
                         Information.Find("Attribute/BaseInfo/ID/Text").GetComponent<Text>().text = r.roleNumber.ToString();
                         Information.Find("Attribute/BaseInfo/Name_/Text").GetComponent<Text>().text = r.roleEpithet;
                         Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text =
-                            r.roleStyle;
+                            r.rolePosition;
                         Information.Find("Attribute/BaseInfo/Style/Text").GetComponent<Text>().text = r.roleStyle;
                         Information.Find("Attribute/Scroll View/Viewport/Content/Info").GetComponent<Text>().text =
                             r.roleProfiles;
@@ -1940,7 +1940,7 @@ public class MallsFromCanvas : PanelBase
         Information.Find("Attribute/BaseInfo/Name/Text").GetComponent<Text>().text = roleName;
         Information.Find("Attribute/BaseInfo/ID/Text").GetComponent<Text>().text = roleNumber.ToString();
         Information.Find("Attribute/BaseInfo/Name_/Text").GetComponent<Text>().text = roleEpithet;
-        Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = roleStyle;
+        Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = rolePosition;
         Information.Find("Attribute/BaseInfo/Style/Text").GetComponent<Text>().text = roleStyle;
         Information.Find("Attribute/Scroll View/Viewport/Content/Info").GetComponent<Text>().text = roleProfiles;
 

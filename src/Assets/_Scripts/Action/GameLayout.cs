@@ -156,7 +156,7 @@ public partial class GameLayout :PanelBase {
                     //称呼
                     roleinfo.Find("Attribute/BaseInfo/Name_/Text").GetComponent<Text>().text = item.roleEpithet;
                     //位置
-                    roleinfo.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = item.roleStyle;
+                    roleinfo.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = item.rolePosition;
                     //球风
                     roleinfo.Find("Attribute/BaseInfo/Style/Text").GetComponent<Text>().text = item.roleStyle;
 
