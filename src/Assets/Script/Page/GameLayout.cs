@@ -396,6 +396,7 @@ public partial class GameLayout : PanelBase
             }
             child.Find("CardName").GetComponent<Image>().color = new Color(0.68f, 0.68f, 0.68f);
 
+            child.GetComponent<Button>().onClick.RemoveAllListeners();
             child.GetComponent<Button>().onClick.AddListener(() => { CardOnClick(child.gameObject); });
             child.GetComponent<Button>().interactable = true;
         }
