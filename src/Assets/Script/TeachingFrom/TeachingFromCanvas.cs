@@ -283,8 +283,9 @@ public partial class TeachingFromCanvas : PanelBase
         Player6_obj.Find("Flame").gameObject.SetActive(false);
         #endregion
         Transform MySelfCard_tran = Main.Find("Game/Midle/MySelfCard");
-        foreach (Transform Item in MySelfCard_tran)
+        for (int i = MySelfCard_tran.childCount - 1; i >= 0; i--)
         {
+            Transform Item = MySelfCard_tran.GetChild(i);
             Item.SetParent(Main, false);
             Item.gameObject.SetActive(false);
             StartCoroutine("DeleteCard", Item);

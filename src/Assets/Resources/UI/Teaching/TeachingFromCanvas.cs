@@ -528,9 +528,9 @@ public partial class TeachingFromCanvas : PanelBase
                 Transform CloneMy2 = Main.Find("Game/Midle/MySelfCard");
                 if (CloneMy2 != null)
                 {
-                    foreach (Transform item in CloneMy2)
+                    for (int i = CloneMy2.childCount - 1; i >= 0; i--)
                     {
-                        DestroyImmediate(item.gameObject);
+                        DestroyImmediate(CloneMy2.GetChild(i).gameObject);
                     }
                 }
                 break;

@@ -1352,8 +1352,9 @@ public partial class TeachingFromCanvas : PanelBase
                 Transform GetMyOutBallContent = Main.Find("Game/Midle/MySelfCard");
                 #region 取消策略遮罩
                 //遍历方法
-                foreach (Transform child in GetMyOutBallContent)
+                for (int c = GetMyOutBallContent.childCount - 1; c >= 0; c--)
                 {
+                    Transform child = GetMyOutBallContent.GetChild(c);
                     child.SetParent(Main, false);
                     child.gameObject.SetActive(false);
                     StartCoroutine("DeleteCard", child.transform);
@@ -3205,8 +3206,9 @@ public partial class TeachingFromCanvas : PanelBase
 
                 Transform Content83 = Main.Find("Game/Midle/MySelfCard");
 
-                foreach (Transform child in Content83)
+                for (int c = Content83.childCount - 1; c >= 0; c--)
                 {
+                    Transform child = Content83.GetChild(c);
                     child.SetParent(Main, false);
                     child.gameObject.SetActive(false);
                     StartCoroutine("DeleteCard", child.transform);
@@ -3343,8 +3345,9 @@ public partial class TeachingFromCanvas : PanelBase
                 Main.Find("Game/Player1/Flame").gameObject.SetActive(false);
                 Transform Content84 = Main.Find("Game/Midle/MySelfCard");
 
-                foreach (Transform child in Content84)
+                for (int c = Content84.childCount - 1; c >= 0; c--)
                 {
+                    Transform child = Content84.GetChild(c);
                     child.SetParent(Main, false);
                     child.gameObject.SetActive(false);
                     StartCoroutine("DeleteCard", child.transform);
@@ -3483,8 +3486,9 @@ public partial class TeachingFromCanvas : PanelBase
 
 
                 Transform Hand3 = Main.Find("Game/Midle/MySelfCard");
-                foreach (Transform child in Hand3)
+                for (int c = Hand3.childCount - 1; c >= 0; c--)
                 {
+                    Transform child = Hand3.GetChild(c);
                     child.SetParent(Main, false);
                     child.gameObject.SetActive(false);
                     StartCoroutine("DeleteCard", child.transform);

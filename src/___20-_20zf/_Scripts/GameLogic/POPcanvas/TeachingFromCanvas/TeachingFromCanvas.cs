@@ -321,9 +321,9 @@ public partial class TeachingFromCanvas : PanelBase {
                 Transform MySelfCard = Main.Find("Game/Midle/MySelfCard");
                 if (MySelfCard != null)
                 {
-                    foreach (Transform child in MySelfCard)
+                    for (int i = MySelfCard.childCount - 1; i >= 0; i--)
                     {
-                        DestroyImmediate(child.gameObject);
+                        DestroyImmediate(MySelfCard.GetChild(i).gameObject);
                     }
                 }
                 break;
