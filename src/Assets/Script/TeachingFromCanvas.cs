@@ -48,9 +48,9 @@ public partial class TeachingFromCanvas : PanelBase {
       Transform C2_1 = Main.Find("Chapter2/MsgPlan/MyMessage");
       Text C2_1_txt = Main.Find("Chapter2/MsgPlan/MyMessage/bg/Text").GetComponent<Text>();
       Image C2_1_image = Main.Find("Chapter2/MsgPlan/MyRole").GetComponent<Image>();
-      Transform C2_2 = Main.Find("Chapter4/MsgPlan/OtherMessage");
-      Text C2_2_txt = Main.Find("Chapter4/MsgPlan/OtherMessage/bg/Text").GetComponent<Text>();
-      Image C2_2_image = Main.Find("Chapter4/MsgPlan/OtherRole").GetComponent<Image>();
+      Transform C2_2 = Main.Find("Chapter2/MsgPlan/OtherMessage");
+      Text C2_2_txt = Main.Find("Chapter2/MsgPlan/OtherMessage/bg/Text").GetComponent<Text>();
+      Image C2_2_image = Main.Find("Chapter2/MsgPlan/OtherRole").GetComponent<Image>();
       Transform C2_trans = C2.transform.Find("MsgPlan").Find("Mask");
       if (C2_trans.GetComponent<Button>() == null) {
         C2_trans.gameObject.AddComponent<Button>();
