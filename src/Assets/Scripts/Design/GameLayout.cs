@@ -349,7 +349,7 @@ public partial class GameLayout : PanelBase
                 }
 
             }
-            else
+            else if (data.matcRoom.UserInfoList[i].ID == data.MyUser.ID)
             {
                 foreach (Transform child in MySelfCard)
                 {
@@ -467,7 +467,7 @@ public partial class GameLayout : PanelBase
                     QuitSKillUserCardCanOut(1);
                 }
             }
-            else
+            else if (data.matcRoom.UserInfoList[i].ID == data.MyUser.ID)
             {
                 foreach (Transform child in MySelfCard)
                 {
