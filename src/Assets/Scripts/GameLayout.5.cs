@@ -169,7 +169,7 @@ public partial class GameLayout : PanelBase
                     string name = Main.Find(equipment + "/name/UserName").GetComponent<Text>().text;
                     //如果已经显示了该物品的限位则销毁
                     Transform Prohibit = Main.Find(equipment + "/userImg/Prohibit(Clone)");
-                    if (Prohibit != null)
+                    if (Prohibit != null && name == data.matcRoom.UserInfoList[x].userName)
                     {
                         if (Prohibit.transform.Find("Text").GetComponent<Text>().text == "传球" && GoodID == 1)
                         {
