@@ -58,7 +58,7 @@ public partial class GameLayout : PanelBase
                                 string cardColorS = new string(o);
                                 int.TryParse(cardColorS, out cardColor);
                                 char[] p = new char[1];
-                                name.CopyTo(7, p, 0, 1);
+                                cardName.CopyTo(7, p, 0, 1);
                                 string cardCardNumberS = new string(p);
                                 int cardCardNumber = 0;
                                 int.TryParse(cardCardNumberS, out cardCardNumber);
