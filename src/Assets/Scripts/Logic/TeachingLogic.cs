@@ -261,7 +261,7 @@ public partial class TeachingFromCanvas : PanelBase
             GameObject Message = GameObject.Find("Message(Clone)");
             if (Message != null)
             {
-                Transform btnClose = Message.transform.Find("Message/No");
+                Transform btnClose = Message.transform.Find("Message/Yes");
                 (btnClose.GetComponent<Button>().onClick).AddListener(delegate ()
                 {
                     BuyShenLi_4();
