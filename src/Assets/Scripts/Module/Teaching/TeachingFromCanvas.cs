@@ -197,10 +197,10 @@ public partial class TeachingFromCanvas : PanelBase
         Button btn = HallSceneCanvas.Find(BtnName).GetComponent<Button>();
         btn.transform.SetParent(Mask, true);
         btn.onClick.AddListener(SetParent);
-        if (BtnName == "b_SportRoom")
+        if (BtnName == "b_SportsRoom")
         {
             btn.onClick.RemoveListener(SetParent);
-            HallSceneCanvas.Find("b_SportRoom/ShowSportsBtn").GetComponent<Button>().onClick.AddListener(SetParent);
+            btn.transform.Find("ShowSportsBtn").GetComponent<Button>().onClick.AddListener(SetParent);
         }
     }
     public void SetParent()
