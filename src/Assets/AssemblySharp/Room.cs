@@ -1252,7 +1252,7 @@ public class Room : PanelBase
                 GameObject look = Resources.Load<GameObject>("other/RoomFriendList");
                 var Friend = Instantiate(look);
                 Friend.transform.SetParent(friendcontent, false);
-                Friend.transform.Find("HeadImg/Di/Img").GetComponent<Image>().sprite = PlayerImg[userimg - 1];
+                Friend.transform.Find("HeadImg/Di/Img").GetComponent<Image>().sprite = PlayerImg[userimg == 0 ? 18 : userimg - 1];
                 Friend.transform.Find("ID").GetComponent<Text>().text = id2.ToString();
                 Friend.transform.Find("Name").GetComponent<Text>().text = username;
                 Friend.transform.Find("Level").GetComponent<Text>().text = "LV." + Level.ToString();

@@ -280,7 +280,7 @@ public class MatchingRoom : PanelBase
                 GameObject friendPrefeb = Resources.Load<GameObject>(friend);
                 GameObject Friend = GameObject.Instantiate(friendPrefeb) as GameObject;
                 Friend.transform.SetParent(transform, false);
-                Friend.transform.Find("HeadImg/Di/Img").GetComponent<Image>().sprite = PlayerImg[UserImg - 1];
+                Friend.transform.Find("HeadImg/Di/Img").GetComponent<Image>().sprite = PlayerImg[UserImg == 0 ? 18 : UserImg - 1];
                 Friend.transform.Find("ID").GetComponent<Text>().text = ID.ToString();
                 Friend.transform.Find("Name").GetComponent<Text>().text = userName;
                 Friend.transform.Find("Level").GetComponent<Text>().text = "LV." + Level.ToString();
@@ -526,7 +526,8 @@ public class MatchingRoom : PanelBase
             int userOwnGeniusNumber = proto.GetInt(start, ref start);
             if (RoomMaster == 1)
             {
-                StartMatching.transform.Find("Text").GetComponent<Text>().text = "开始匹配";
+                if (userID == data.MyUser.ID)
+                    StartMatching.transform.Find("Text").GetComponent<Text>().text = "开始匹配";
             }
             else
             {
@@ -634,7 +635,13 @@ public class MatchingRoom : PanelBase
                 User.Find("HeadPortrait").GetComponent<Image>().sprite = PlayerImg[data.MyUser.UserImg - 1];
             }
         }
-        User.gameObject.AddComponent<Button>().onClick.AddListener(() => { ShowUserInformation(userInfo); });
+        Button userBtn = User.GetComponent<Button>();
+        if (userBtn == null)
+        {
+            userBtn = User.gameObject.AddComponent<Button>();
+        }
+        userBtn.onClick.RemoveAllListeners();
+        userBtn.onClick.AddListener(() => { ShowUserInformation(userInfo); });
     }
 
     //查看玩家信息
@@ -1284,8 +1291,8 @@ public class MatchingRoom : PanelBase
 
                 }
             }
+            data.matcRoom.UserNumber -= 1;
         }
-        data.matcRoom.UserNumber -= 1;
     }
 
     //准备返回
