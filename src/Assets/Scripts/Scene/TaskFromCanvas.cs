@@ -682,7 +682,7 @@ public class TaskFromCanvas:PanelBase
 
         Button NoBtn = ShopMessage.transform.Find("Message/No").GetComponent<Button>();
         NoBtn.onClick.RemoveAllListeners();
-        if (taskid == 8)
+        if (taskid == 8 && result == 1)
         {
             ShopMessage.transform.Find("Message/Body/Text").GetComponent<Text>().text = string.Empty;
             Sprite Role = Resources.Load<Sprite>("Player/Player/18");
