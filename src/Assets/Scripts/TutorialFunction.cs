@@ -151,9 +151,9 @@ public partial class TeachingFromCanvas : PanelBase
             Transform Message1 = Main.Find("Chapter1/MsgPlan/MyMessage");
             Text text1 = Main.Find("Chapter1/MsgPlan/MyMessage/bg/Text").GetComponent<Text>();
             Image Img1 = Main.Find("Chapter1/MsgPlan/MyRole").GetComponent<Image>();
-            Transform Message2 = Main.Find("Chapter4/MsgPlan/OtherMessage");
-            Text text2 = Main.Find("Chapter4/MsgPlan/OtherMessage/bg/Text").GetComponent<Text>();
-            Image Img2 = Main.Find("Chapter4/MsgPlan/OtherRole").GetComponent<Image>();
+            Transform Message2 = Main.Find("Chapter1/MsgPlan/OtherMessage");
+            Text text2 = Main.Find("Chapter1/MsgPlan/OtherMessage/bg/Text").GetComponent<Text>();
+            Image Img2 = Main.Find("Chapter1/MsgPlan/OtherRole").GetComponent<Image>();
             Transform Mask = Chapter1.transform.Find("MsgPlan/Mask");
             Mask.GetComponent<Button>().onClick.RemoveAllListeners();
             Mask.GetComponent<Button>().onClick.AddListener(delegate () {
@@ -268,16 +268,14 @@ public partial class TeachingFromCanvas : PanelBase
                 {
                     HandParent = Canvas.Find("Gold_Btn");
                     //召唤砖石点击按钮后的指引(点击脉冲页签1后)
-                    HandParent.GetComponent<Button>().onClick.AddListener(delegate () {
-                        OpenTeachingCanvas(CanvasName, 5);
-                    });
+                    HandParent.GetComponent<Button>().onClick.RemoveListener(OpenMallsTeaching);
+                    HandParent.GetComponent<Button>().onClick.AddListener(OpenMallsTeaching);
                     //指引2(点击货币页面中的砖石时)
                     if (Canvas.Find("Gold").gameObject.activeSelf)
                     {
                         HandParent = Canvas.Find("Gold/GoldMain/Makes/Content/Line1/Goods1");
-                        HandParent.GetComponent<Button>().onClick.AddListener(delegate () {
-                            OpenTeachingCanvas(CanvasName, 5);
-                        });
+                        HandParent.GetComponent<Button>().onClick.RemoveListener(OpenMallsTeaching);
+                        HandParent.GetComponent<Button>().onClick.AddListener(OpenMallsTeaching);
                         //指引3(打开指引2关联界面进入详情界面后点击购买按钮)
                         if (Canvas.Find("RoleInfo").gameObject.activeSelf)
                         {
@@ -298,6 +296,10 @@ public partial class TeachingFromCanvas : PanelBase
                 break;
             }
         }
+    }
+    private void OpenMallsTeaching()
+    {
+        OpenTeachingCanvas("MallsFromCanvas", 5);
     }
     //第二关联界面的实现
     public void OpenTeachingCanvas2(string CanvasName)
