@@ -56,7 +56,7 @@ public partial class GameLayout : PanelBase
                             {
                                 Transform OtherStateBar_home = Main.Find(playerName).Find("statelist");
                                 //修正界面，先删除
-                                Transform OtherStateBar_home0 = Main.Find(playerName + "/statelist").Find("ZIBEI(Clone)");
+                                Transform OtherStateBar_home0 = Main.Find(playerName + "/statelist").Find("ZIBEI");
                                 if (OtherStateBar_home0 != null)
                                 {
                                     DestroyImmediate(OtherStateBar_home0.gameObject);
@@ -126,7 +126,7 @@ public partial class GameLayout : PanelBase
                                 {
                                     DestroyImmediate(OtherStateBar_home0.gameObject);
                                 }
-                                Transform OtherStateBar_home1 = Main.Find(playerName + "/statelist").Find("ZIFU(Clone)");
+                                Transform OtherStateBar_home1 = Main.Find(playerName + "/statelist").Find("ZIFU");
                                 if (OtherStateBar_home1 != null)
                                 {
                                     DestroyImmediate(OtherStateBar_home1.gameObject);
@@ -161,9 +161,9 @@ public partial class GameLayout : PanelBase
                                     StateObj.transform.GetComponent<RectTransform>().anchorMin = new Vector2(1, 0.5f);
                                 }
                                 //添加UI
-                                if (!data.matcRoom.UserInfoList[i].UserState.Contains(5))
+                                if (!data.matcRoom.UserInfoList[i].UserState.Contains(6))
                                 {
-                                    data.matcRoom.UserInfoList[i].UserState.Add(5);
+                                    data.matcRoom.UserInfoList[i].UserState.Add(6);
                                 }
                             }
                         }
@@ -215,7 +215,7 @@ public partial class GameLayout : PanelBase
                             {
                                 Transform OtherStateBar_home = Main.Find(playerName).Find("statelist");
                                 //修正界面，先删除
-                                Transform OtherStateBar_home0 = Main.Find(playerName + "/statelist").Find("ZIBEI(Clone)");
+                                Transform OtherStateBar_home0 = Main.Find(playerName + "/statelist").Find("ZIBEI");
                                 if (OtherStateBar_home0 != null)
                                 {
                                     DestroyImmediate(OtherStateBar_home0.gameObject);
@@ -275,7 +275,7 @@ public partial class GameLayout : PanelBase
                                 {
                                     DestroyImmediate(OtherStateBar_home0.gameObject);
                                 }
-                                Transform OtherStateBar_home1 = Main.Find(playerName + "/statelist").Find("ZIFU(Clone)");
+                                Transform OtherStateBar_home1 = Main.Find(playerName + "/statelist").Find("ZIFU");
                                 if (OtherStateBar_home1 != null)
                                 {
                                     DestroyImmediate(OtherStateBar_home1.gameObject);
@@ -350,6 +350,11 @@ public partial class GameLayout : PanelBase
                     else if (skillstate == 1)
                     {
                         Transform OtherStateBar_home = Main.Find(playerName).Find("statelist");
+                        Transform OtherStateBar_home0 = OtherStateBar_home.Find("ZIBEI");
+                        if (OtherStateBar_home0 != null)
+                        {
+                            DestroyImmediate(OtherStateBar_home0.gameObject);
+                        }
                         GameObject State = Resources.Load<GameObject>("other/State");
                         GameObject StateObj = (GameObject)Instantiate(State);
                         StateObj.name = "ZIBEI";
@@ -366,6 +371,19 @@ public partial class GameLayout : PanelBase
                         {
                             StateObj.transform.SetParent(OtherStatePos, false);
                         }
+                        StateObj.transform.localPosition = new Vector3(0, 0, 0);
+                        if (playerName == "Player1" || playerName == "Player2" || playerName == "Player3")
+                        {
+                            StateObj.transform.GetComponent<RectTransform>().pivot = new Vector2(0, 0.5f);
+                            StateObj.transform.GetComponent<RectTransform>().anchorMax = new Vector2(0, 0.5f);
+                            StateObj.transform.GetComponent<RectTransform>().anchorMin = new Vector2(0, 0.5f);
+                        }
+                        else
+                        {
+                            StateObj.transform.GetComponent<RectTransform>().pivot = new Vector2(1, 0.5f);
+                            StateObj.transform.GetComponent<RectTransform>().anchorMax = new Vector2(1, 0.5f);
+                            StateObj.transform.GetComponent<RectTransform>().anchorMin = new Vector2(1, 0.5f);
+                        }
                     }
                 }
                 else if (skillval == 2)
@@ -381,6 +399,11 @@ public partial class GameLayout : PanelBase
                     else if (skillstate == 1)
                     {
                         Transform OtherStateBar_home = Main.Find(playerName).Find("statelist");
+                        Transform OtherStateBar_home1 = OtherStateBar_home.Find("ZIFU");
+                        if (OtherStateBar_home1 != null)
+                        {
+                            DestroyImmediate(OtherStateBar_home1.gameObject);
+                        }
                         GameObject State = Resources.Load<GameObject>("other/State");
                         GameObject StateObj = (GameObject)Instantiate(State);
                         StateObj.name = "ZIFU";
@@ -396,6 +419,19 @@ public partial class GameLayout : PanelBase
                         if (OtherStatePos != null)
                         {
                             StateObj.transform.SetParent(OtherStatePos, false);
+                        }
+                        StateObj.transform.localPosition = new Vector3(0, 0, 0);
+                        if (playerName == "Player1" || playerName == "Player2" || playerName == "Player3")
+                        {
+                            StateObj.transform.GetComponent<RectTransform>().pivot = new Vector2(0, 0.5f);
+                            StateObj.transform.GetComponent<RectTransform>().anchorMax = new Vector2(0, 0.5f);
+                            StateObj.transform.GetComponent<RectTransform>().anchorMin = new Vector2(0, 0.5f);
+                        }
+                        else
+                        {
+                            StateObj.transform.GetComponent<RectTransform>().pivot = new Vector2(1, 0.5f);
+                            StateObj.transform.GetComponent<RectTransform>().anchorMax = new Vector2(1, 0.5f);
+                            StateObj.transform.GetComponent<RectTransform>().anchorMin = new Vector2(1, 0.5f);
                         }
                     }
                 }
