@@ -29,6 +29,11 @@ public partial class GameLayout : PanelBase
 
         foreach (Transform cardItem in allCard)
         {
+            string name = cardItem.name;
+            char[] nameChars = new char[1];
+            name.CopyTo(5, nameChars, 0, 1);
+            int.TryParse(new string(nameChars), out cardName);
+
             if (region == 1)
             {
                 if (cardItem.position.y > MoveHeigth)
