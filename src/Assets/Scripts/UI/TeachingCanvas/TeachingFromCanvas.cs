@@ -440,7 +440,7 @@ public partial class TeachingFromCanvas: PanelBase
 
         Card_obj.transform.Find("CardName").GetComponent<Image>().sprite = OutCardName[cardName];   //个位数为cardName
         Card_obj.transform.Find("CardColor").GetComponent<Image>().sprite = OutCardColor[cardColor]; //变换cardColor  1-2-3-4
-        Card_obj.transform.Find("Image/Image").GetComponent<Image>().sprite = CardNameImage[showColor];
+        Card_obj.transform.Find("Image/Image").GetComponent<Image>().sprite = CardNameImage[cardName];
 
         if (cardName == 0 || cardName == 1 || cardName == 2)
             Card_obj.transform.Find("Image/Text").GetComponent<Text>().text = "动 作";
