@@ -129,6 +129,7 @@ public partial class GameLayout : PanelBase
                     ProtocolBytes protoco_H1 = new ProtocolBytes();
                     protoco_H1.AddString("CSRoom_QuitOtherPrompt");
                     protoco_H1.AddInt(data.MyUser.ID);
+                    NetMgr.srvConn.Send(protoco_H1);
                     FENGCHIGUANLAN(2);
                     break;
                 case 55:
@@ -260,6 +261,7 @@ public partial class GameLayout : PanelBase
                     ProtocolBytes protoco_H62 = new ProtocolBytes();
                     protoco_H62.AddString("CSRoom_QuitOtherPrompt");
                     protoco_H62.AddInt(data.MyUser.ID);
+                    NetMgr.srvConn.Send(protoco_H62);
                     JICHIGUANLAN(2);
                     break;
                 case 40:
