@@ -610,18 +610,22 @@ public partial class GameLayout : PanelBase
         }
         if (jisuan > 0)
         {
+            int num = 0;
             for (int i = 1; i < 7; i++)
             {
                 string Playerid = string.Format("Player{0}", i);
-                GameObject player = Main.Find(Playerid).gameObject;
-                if (player != null)
+                if (Main.Find(Playerid + "/userImg").Find("mySelect(Clone)") != null)
                 {
-                    SystemHint.Find("Yes").GetComponent<Button>().interactable = true;
+                    num++;
                 }
-                else
-                {
-                    SystemHint.Find("Yes").GetComponent<Button>().interactable = false;
-                }
+            }
+            if (num > 0)
+            {
+                SystemHint.Find("Yes").GetComponent<Button>().interactable = true;
+            }
+            else
+            {
+                SystemHint.Find("Yes").GetComponent<Button>().interactable = false;
             }
         }
         else
