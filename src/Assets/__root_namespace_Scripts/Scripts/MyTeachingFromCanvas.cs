@@ -5,6 +5,8 @@ using UnityEngine.UI;
 
 public partial class TeachingFromCanvas :PanelBase {
 
+	UnityEngine.Events.UnityAction taskOpen7;
+
 	//第七章##############################################################################################竞技场介绍
 	public void PlanClick7(GameObject Chapter7,Transform Message1,Text text1,Image Img1,Transform Message2,Text text2,Image Img2){
 		switch (StepVal)
@@ -35,7 +37,7 @@ public partial class TeachingFromCanvas :PanelBase {
 				YesBtn.onClick.AddListener(() => {PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);});
 				var NoBtn = nsg.transform.Find("Message/No").GetComponent<Button>();
 				NoBtn.onClick.RemoveAllListeners();
-				YesBtn.onClick.AddListener(() => {PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);});
+				NoBtn.onClick.AddListener(() => {PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);});
 			} else {
 				PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);
 			}
@@ -119,7 +121,7 @@ public partial class TeachingFromCanvas :PanelBase {
 				YesBtn.onClick.AddListener(() => {PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);});
 				var NoBtn = nsg.transform.Find("Message/No").GetComponent<Button>();
 				NoBtn.onClick.RemoveAllListeners();
-				YesBtn.onClick.AddListener(() => {PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);});
+				NoBtn.onClick.AddListener(() => {PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);});
 			} else {
 				PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);
 			}
@@ -133,7 +135,8 @@ public partial class TeachingFromCanvas :PanelBase {
 			}
 			Transform MainCanvasFromCanvas3 = Main.parent.Find("MainCanvas(Clone)");
 			Transform Task = MainCanvasFromCanvas3.Find ("b_Task");
-			Task.GetComponent<Button> ().onClick.AddListener(() => {TaskFromCanvasOpen ("TeachingFromCanvas");});
+			taskOpen7 = () => {TaskFromCanvasOpen ("TeachingFromCanvas");};
+			Task.GetComponent<Button> ().onClick.AddListener(taskOpen7);
 			GameObject HandObjPre2 = Resources.Load<GameObject> ("Image/Teacher/HandObj");
 			GameObject HandObj2 = GameObject.Instantiate (HandObjPre2);
 			HandObj2.transform.SetParent (Task, false);
@@ -150,7 +153,7 @@ public partial class TeachingFromCanvas :PanelBase {
 			StepVal++;
 			Transform MainCanvasFromCanvas3_1 = Main.parent.Find("MainCanvas(Clone)");
 			Transform Task2 = MainCanvasFromCanvas3_1.Find ("b_Task");
-			Task2.GetComponent<Button> ().onClick.RemoveListener(()=>{TaskFromCanvasOpen ("TeachingFromCanvas");});
+			Task2.GetComponent<Button> ().onClick.RemoveListener(taskOpen7);
 			PlanClick7(Chapter7,Message1,text1,Img1,Message2,text2,Img2);
 			break;
 		case 10:
@@ -262,7 +265,7 @@ public partial class TeachingFromCanvas :PanelBase {
 				YesBtn.onClick.AddListener(() => {PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);});
 				var NoBtn = nsg1.transform.Find("Message/No").GetComponent<Button>();
 				NoBtn.onClick.RemoveAllListeners();
-				YesBtn.onClick.AddListener(() => {PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);});
+				NoBtn.onClick.AddListener(() => {PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);});
 			} else {
 				PlanClick7 (Chapter7, Message1, text1, Img1, Message2, text2, Img2);
 			}
