@@ -50,6 +50,10 @@ public partial class GameLayout
 
         foreach (Transform card in MySelfCard)
         {
+            if (card.transform.position.y > MoveHeigth)
+            {
+                card.transform.position = new Vector3(card.transform.position.x, card.transform.position.y - 20 * (Screen.width / 1334f), card.transform.position.z);
+            }
             //所有牌重置亮度
             card.Find("CardName").GetComponent<Image>().color = new Color(0.68f, 0.68f, 0.68f);
             card.GetComponent<Button>().interactable = true;

@@ -30,6 +30,13 @@ public partial class GameLayout : PanelBase
                 break;
             }
         }
+        foreach (Transform card in MySelfCard)
+        {
+            if (card.position.y > MoveHeigth)
+            {
+                card.transform.position = new Vector3(card.transform.position.x, card.transform.position.y - 20 * (Screen.width / 1334f), card.transform.position.z);
+            }
+        }
 
 
 

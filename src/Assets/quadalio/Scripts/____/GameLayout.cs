@@ -135,6 +135,14 @@ public partial class GameLayout : PanelBase {
                 break;
             }
         }
+        foreach (Transform child in MySelfCard)
+        {
+            if (child.transform.position.y > MoveHeigth)
+            {
+                child.transform.position = new Vector3(child.transform.position.x,
+                    child.transform.position.y - 20 * (Screen.width / 1334F), child.transform.position.z);
+            }
+        }
         if (ZUOBIAO == 3)
         {
             foreach (Transform child in MySelfCard)
@@ -170,7 +178,7 @@ public partial class GameLayout : PanelBase {
                     TotalCount = TotalCount + 1;
                     child.GetComponent<Button>().interactable = false;
                 }
-                else if (CardColors == 1 || CardColors == 3) //黑色
+                else if (CardColors == 0 || CardColors == 2) //黑色
                 {
                     if (SUIJI == 0)
                     {
@@ -183,7 +191,7 @@ public partial class GameLayout : PanelBase {
                         child.Find("CardName").GetComponent<Image>().color = new Color(1F, 1F, 1F);
                         child.GetComponent<Button>().interactable = true;
                     }
-                    else if (CardColors == 1 || CardColors == 3)
+                    else if (CardColors == 0 || CardColors == 2)
                     {
                         if (SUIJI == 1)
                         {
@@ -251,7 +259,7 @@ public partial class GameLayout : PanelBase {
                     JIAJIAN1 = JIAJIAN1 + 1;
                     TotalCount = TotalCount + 1;
                 }
-                else if (CardColors == 1 || CardColors == 3) //黑色
+                else if (CardColors == 0 || CardColors == 2) //黑色
                 {
                     if (SUIJI == 0)
                     {
@@ -264,7 +272,7 @@ public partial class GameLayout : PanelBase {
                         child.Find("CardName").GetComponent<Image>().color = new Color(1F, 1F, 1F);
                         child.GetComponent<Button>().interactable = true;
                     }
-                    else if (CardColors == 1 || CardColors == 3)
+                    else if (CardColors == 0 || CardColors == 2)
                     {
                         if (SUIJI == 1)
                         {
@@ -323,7 +331,7 @@ public partial class GameLayout : PanelBase {
                     TotalCount = TotalCount + 1;
 
                 }
-                else if (CardColors == 1 || CardColors == 3) //黑色
+                else if (CardColors == 0 || CardColors == 2) //黑色
                 {
                     if (SUIJI == 0)
                     {
@@ -336,7 +344,7 @@ public partial class GameLayout : PanelBase {
                         child.Find("CardName").GetComponent<Image>().color = new Color(1F, 1F, 1F);
                         child.GetComponent<Button>().interactable = true;
                     }
-                    else if (CardColors == 1 || CardColors == 3)
+                    else if (CardColors == 0 || CardColors == 2)
                     {
                         if (SUIJI == 1)
                         {
