@@ -1083,7 +1083,7 @@ public class RankingListFromCanvas : PanelBase
         Text ClassicWinningPercentageText = trans1.Find("Information").transform.Find("ClassicWinningPercentage_zhi").GetComponent<Text>();
         Text ArenaText = trans1.Find("Information").transform.Find("Arena_zhi").GetComponent<Text>();
         Text ArenaWinningPercentageText = trans1.Find("Information").transform.Find("ArenaWinningPercentage_zhi").GetComponent<Text>();
-        Text MasonryText = trans1.Find("Information").transform.Find("Arena_zhi").GetComponent<Text>();
+        Text MasonryText = trans1.Find("Information").transform.Find("Masonry_zhi").GetComponent<Text>();
         Text MasonryWinningPercentageText = trans1.Find("Information").transform.Find("MasonryWinningPercentage_zhi").GetComponent<Text>();
         Text EscapeText = trans1.Find("Information").transform.Find("EscapeRate_zhi").GetComponent<Text>();
         Button AddFriend = trans1.Find("AddFriend").GetComponent<Button>();
