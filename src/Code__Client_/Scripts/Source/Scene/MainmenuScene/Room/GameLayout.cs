@@ -190,7 +190,7 @@ public partial class GameLayout : PanelBase
                         card.GetComponent<Button>().onClick.RemoveAllListeners();
                     }
                 }
-                else if (ConutCanOut < 2)
+                else if (!IsSK)
                 {
                     SystemHint.Find("Yes").GetComponent<Button>().interactable = false;
                     SystemHint.Find("Message").GetComponent<Text>().text = "牌数不足不能发动技能，点击取消继续出牌！";
