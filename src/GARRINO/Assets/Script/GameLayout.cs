@@ -51,7 +51,7 @@ public partial class GameLayout : PanelBase
                         string card1 = new string(cardid, 1);
                         int CardType1 = -1;
                         int.TryParse(card1, out CardType1);
-                        char cardstate = child.name.ToCharArray()[7];
+                        char cardstate = card.name.ToCharArray()[7];
                         string card2State = new string(cardstate, 1);
                         int CardState = 0;
                         int.TryParse(card2State, out CardState);
