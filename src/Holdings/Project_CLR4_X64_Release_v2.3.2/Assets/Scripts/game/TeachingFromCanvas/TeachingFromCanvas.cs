@@ -145,8 +145,8 @@ public partial class TeachingFromCanvas : PanelBase
         while (true)
         {
             Transform RoomListMain = Main.parent.Find("RoomList(Clone)");
-            Transform Btn = RoomListMain.Find("Bottom/QuickJoinRoom");
-            Button Btn_Click = Btn.GetComponent<Button>();
+            Transform Btn = RoomListMain != null ? RoomListMain.Find("Bottom/QuickJoinRoom") : null;
+            Button Btn_Click = Btn != null ? Btn.GetComponent<Button>() : null;
             if (Btn_Click != null)
             {
                 Btn_Click.GetComponent<Button>().onClick.AddListener(RoomList_QuickJoinRoom);
