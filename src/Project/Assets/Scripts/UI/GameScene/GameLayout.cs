@@ -164,8 +164,9 @@ public partial class GameLayout : PanelBase {
 
                 //空的节点
                 GameObject i_Player_GameObject = Main.Find(Matc_UserName_Str_Number).gameObject;
-                if (i_Player_GameObject != null) {
+                if (i_Player_GameObject.transform.Find("userImg/mySelect(Clone)") != null) {
                     SystemHint.Find("Yes").GetComponent<Button>().interactable = true;
+                    break;
                 } else {
                     SystemHint.Find("Yes").GetComponent<Button>().interactable = false;
                 }
