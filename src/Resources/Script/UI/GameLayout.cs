@@ -109,7 +109,7 @@ public partial class GameLayout : PanelBase
                             card.GetComponent<Button>().onClick.AddListener(delegate () { FENGCHIGUANLAN_CardClick(card, 4); });
                         }
                         //100%加速/替补加速
-                        else if ((_CardSpeedID == 0 || _CardSpeedID == 0))
+                        else if ((_CardSpeedID == 0 || _CardSpeedID == 2))
                         {
                             card.GetComponent<Button>().onClick.AddListener(delegate () { FENGCHIGUANLAN_CardClick(card, 4); });
                         }
@@ -207,7 +207,7 @@ public partial class GameLayout : PanelBase
                             card.GetComponent<Button>().onClick.AddListener(delegate () { FENGCHIGUANLAN_CardClick(card, 3); });
                         }
                         //100%加速/替补加速
-                        else if ((_CardSpeedID == 0 || _CardSpeedID == 0))
+                        else if ((_CardSpeedID == 0 || _CardSpeedID == 2))
                         {
                             card.GetComponent<Button>().onClick.AddListener(delegate () { FENGCHIGUANLAN_CardClick(card, 3); });
                         }
@@ -487,6 +487,7 @@ public partial class GameLayout : PanelBase
                                 child.Find("CardName").GetComponent<Image>().color = new UnityEngine.Color(255 / 255f, 255 / 255f, 255 / 255f);
                                 child.GetComponent<Button>().interactable = true;//恢复颜色
                                 child.transform.position = new Vector3(child.transform.position.x, child.transform.position.y - 20 * (Screen.width / 1334f), child.transform.position.z);
+                                break;
 
                             }
                         }
