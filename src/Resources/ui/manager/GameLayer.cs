@@ -192,12 +192,12 @@ public partial class GameLayout : PanelBase
 				{
 					if (Number == 1||Number==3)
 					{
-						Fguanlancard2.Add(fieldPlayer);
+						Fguanlancard.Add(fieldPlayer);
 					}
 				}
 				if (bNum == 5)
 				{
-					if ((Number != 1||Number!=3))
+					if ((Number != 1&&Number!=3))
 					{
 						if(Fdiaocard==null)
 						{
@@ -207,7 +207,7 @@ public partial class GameLayout : PanelBase
 				}
 				if (bNum == 3)
 				{
-					if ((Number != 1||Number!=3))
+					if ((Number != 1&&Number!=3))
 					{
 						Fguanlancard3.Add(fieldPlayer);								
 					}
