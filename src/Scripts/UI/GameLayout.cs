@@ -126,6 +126,33 @@ public partial class GameLayout : PanelBase {
                                     case 33:
                                         img2.GetComponent<Image>().sprite = YesLightRoleCardImg[34];
                                         break;
+                                    case 34:
+                                        img2.GetComponent<Image>().sprite = YesLightRoleCardImg[23];
+                                        break;
+                                    case 35:
+                                        img2.GetComponent<Image>().sprite = YesLightRoleCardImg[25];
+                                        break;
+                                    case 36:
+                                        img2.GetComponent<Image>().sprite = YesLightRoleCardImg[27];
+                                        break;
+                                    case 37:
+                                        img2.GetComponent<Image>().sprite = YesLightRoleCardImg[30];
+                                        break;
+                                    case 38:
+                                        img2.GetComponent<Image>().sprite = YesLightRoleCardImg[32];
+                                        break;
+                                    case 39:
+                                        img2.GetComponent<Image>().sprite = YesLightRoleCardImg[33];
+                                        break;
+                                    case 40:
+                                        img2.GetComponent<Image>().sprite = YesLightRoleCardImg[35];
+                                        break;
+                                    case 41:
+                                        img2.GetComponent<Image>().sprite = YesLightRoleCardImg[35];
+                                        break;
+                                    case 42:
+                                        img2.GetComponent<Image>().sprite = YesLightRoleCardImg[2];
+                                        break;
                                 }
                             }
                         }
