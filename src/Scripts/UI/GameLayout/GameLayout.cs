@@ -375,14 +375,14 @@ public partial class GameLayout : PanelBase {
 	{
 		List<CardClass> Card_list = new List<CardClass>();
 		DisCard.gameObject.SetActive(true);
-			for(int j=0;j<DisCard.childCount;j++)
+			while(DisCard.childCount>0)
 			{
 				foreach (Transform child in DisCard)
 				{
 					child.SetParent(Main,false);
 					child.gameObject.SetActive(false);
 					StartCoroutine("DeleteCard",child);
-					continue;
+					break;
 				}
 			}
 		int start = 0;
@@ -438,32 +438,32 @@ public partial class GameLayout : PanelBase {
 							TimePro.minValue = 0;
 							StopCoroutine("ReSetTime");
 							StartCoroutine("ReSetTime");
-							if(j==0)
+							if(c_playerName == 1)
 							{
 								Time1 = getTime;
 								Time_time1.Change(0,1000);
 							}
-							else if(j==1)
+							else if(c_playerName == 2)
 							{
 								Time2 = getTime;
 								Time_time2.Change(0,1000);
 							}
-							else if(j==2)
+							else if(c_playerName == 3)
 							{
 								Time3 = getTime;
 								Time_time3.Change(0,1000);
 							}
-							else if(j==3)
+							else if(c_playerName == 4)
 							{
 								Time4 = getTime;
 								Time_time4.Change(0,1000);
 							}
-							else if(j==4)
+							else if(c_playerName == 5)
 							{
 								Time5 = getTime;
 								Time_time5.Change(0,1000);
 							}
-							else if(j==5)
+							else if(c_playerName == 6)
 							{
 								Time6 = getTime;
 								Time_time6.Change(0,1000);
@@ -572,7 +572,7 @@ public partial class GameLayout : PanelBase {
 		ProtocolBytes protocol = (ProtocolBytes)protoBase;
 		protocol.GetString(start,ref start);
 		protocol.GetInt(start,ref start);
-		for(int i=0;i<DisCard.childCount;i++)
+		while(DisCard.childCount>0)
 		{
 			foreach (Transform child in DisCard)
 			{
@@ -590,7 +590,7 @@ public partial class GameLayout : PanelBase {
 	IEnumerator CloseDisCardPanel(float num)
 	{
 		yield return new WaitForSeconds(num);
-		for(int i=0;i<DisCard.childCount;i++)
+		while(DisCard.childCount>0)
 		{
 			foreach (Transform child in DisCard)
 			{
@@ -675,13 +675,14 @@ public partial class GameLayout : PanelBase {
 
 		DisCard.gameObject.SetActive(false);
 		SystemHint.gameObject.SetActive(false);
-		for(int i=0;i<DisCard.childCount;i++)
+		while(DisCard.childCount>0)
 		{
 			foreach (Transform child in DisCard)
 			{
 				child.gameObject.SetActive(false);
 				child.SetParent(Main,false);
 				StartCoroutine("DeleteCard",child);
+				break;
 			}
 		}
 	}
