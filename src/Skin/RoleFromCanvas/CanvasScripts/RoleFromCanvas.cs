@@ -270,16 +270,21 @@ public class RoleFromCanvas : PanelBase
         if (User.Find("Image").GetComponent<Image>().color == new Color(0.35f, 0.35f, 0.35f))
         {//未拥有
             print("未拥有");
+            if (val != 0)
+            {
+                //索要该球员数据
+                ProtocolBytes protocol = new ProtocolBytes();
+                protocol.AddString("CSRoom_SelectRoleInfo");
+                protocol.AddInt(data.MyUser.ID);
+                protocol.AddInt(val);
+                NetMgr.srvConn.Send(protocol);
+                //激活按钮设置为不可交互
+                Information.Find("Active").GetComponent<Button>().interactable = false;
+            }
             foreach (Role role in data.RoleInfoList)
             {
-                if (val != 0)
+                if (role.roleId == val)
                 {
-                    //索要该球员数据
-                    ProtocolBytes protocol = new ProtocolBytes();
-                    protocol.AddString("CSRoom_SelectRoleInfo");
-                    protocol.AddInt(data.MyUser.ID);
-                    protocol.AddInt(val);
-                    NetMgr.srvConn.Send(protocol);
 
                     Information.Find("Close").GetComponent<Button>().onClick.RemoveAllListeners();
                     Information.Find("Close").GetComponent<Button>().onClick.AddListener(() => { InformationClose(Information); });
@@ -299,7 +304,7 @@ public class RoleFromCanvas : PanelBase
                     Information.Find("Attribute/BaseInfo/ID/Text").GetComponent<Text>().text = role.roleNumber.ToString();
                     Information.Find("Attribute/BaseInfo/Name/Text").GetComponent<Text>().text = role.roleName;
                     Information.Find("Attribute/BaseInfo/Name_/Text").GetComponent<Text>().text = role.roleEpithet;
-                    Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = role.roleStyle;
+                    Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = role.rolePosition;
                     Information.Find("Attribute/BaseInfo/Style/Text").GetComponent<Text>().text = role.roleStyle;
                     Information.Find("Attribute/Scroll View/Viewport/Content/Info").GetComponent<Text>().text = role.roleProfiles;
                     string ColorRank = string.Empty;
@@ -355,7 +360,7 @@ public class RoleFromCanvas : PanelBase
                         Information.Find("Attribute/BaseInfo/ID/Text").GetComponent<Text>().text = role.roleNumber.ToString();
                         Information.Find("Attribute/BaseInfo/Name/Text").GetComponent<Text>().text = role.roleName;
                         Information.Find("Attribute/BaseInfo/Name_/Text").GetComponent<Text>().text = role.roleEpithet;
-                        Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = role.roleStyle;
+                        Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = role.rolePosition;
                         Information.Find("Attribute/BaseInfo/Style/Text").GetComponent<Text>().text = role.roleStyle;
                         Information.Find("Attribute/Scroll View/Viewport/Content/Info").GetComponent<Text>().text = role.roleProfiles;
                         string ColorRank = string.Empty;
@@ -420,7 +425,7 @@ public class RoleFromCanvas : PanelBase
                         Information.Find("Attribute/BaseInfo/ID/Text").GetComponent<Text>().text = role.roleNumber.ToString();
                         Information.Find("Attribute/BaseInfo/Name/Text").GetComponent<Text>().text = role.roleName;
                         Information.Find("Attribute/BaseInfo/Name_/Text").GetComponent<Text>().text = role.roleEpithet;
-                        Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = role.roleStyle;
+                        Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = role.rolePosition;
                         Information.Find("Attribute/BaseInfo/Style/Text").GetComponent<Text>().text = role.roleStyle;
                         Information.Find("Attribute/Scroll View/Viewport/Content/Info").GetComponent<Text>().text = role.roleProfiles;
                         string ColorRank = string.Empty;
@@ -600,7 +605,7 @@ public class RoleFromCanvas : PanelBase
         Information.Find("Attribute/BaseInfo/ID/Text").GetComponent<Text>().text = (Role_Number).ToString();
         Information.Find("Attribute/BaseInfo/Name/Text").GetComponent<Text>().text = Role_Name;
         Information.Find("Attribute/BaseInfo/Name_/Text").GetComponent<Text>().text = Role_Epithet;
-        Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = Role_Style;
+        Information.Find("Attribute/BaseInfo/Postion/Text").GetComponent<Text>().text = Role_Position;
         Information.Find("Attribute/BaseInfo/Style/Text").GetComponent<Text>().text = Role_Style;
         Information.Find("Attribute/Scroll View/Viewport/Content/Info").GetComponent<Text>().text = Role_Profiles;
         string All = string.Empty;
