@@ -30,6 +30,13 @@ public partial class GameLayout : PanelBase
 				break;
 			}
 		}
+		foreach (Transform child in MySelfCard)
+		{
+			if (child.transform.position.y > MoveHeigth)
+			{
+				child.transform.position = new Vector3(child.transform.position.x, child.transform.position.y - 20 * (Screen.width / 1334f), child.transform.position.z);
+			}
+		}
 		if (Region == 3)//体育生
 		{
 			foreach (Transform child in MySelfCard)

@@ -28,6 +28,10 @@ public partial class GameLayout : PanelBase
         {
             foreach (Transform child in MySelfCard)
             {
+                if (child.transform.position.y > MoveHeigth)//上升的牌先下降
+                {
+                    child.transform.position = new Vector3(child.transform.position.x, child.transform.position.y - 20 * (Screen.width / 1334f), child.transform.position.z);
+                }
                 string str = child.name;
                 int CardName = -1;
                 char[] numChar1 = new char[1];
@@ -85,6 +89,10 @@ public partial class GameLayout : PanelBase
         {
             foreach (Transform child in MySelfCard)
             {
+                if (child.transform.position.y > MoveHeigth)//上升的牌先下降
+                {
+                    child.transform.position = new Vector3(child.transform.position.x, child.transform.position.y - 20 * (Screen.width / 1334f), child.transform.position.z);
+                }
                 string str = child.name;
                 int CardName = -1;
                 char[] numChar1 = new char[1];

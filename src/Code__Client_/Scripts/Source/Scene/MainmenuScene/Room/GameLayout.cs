@@ -29,6 +29,10 @@ public partial class GameLayout : PanelBase
         }
         foreach (Transform card in MySelfCard)
         {
+            if (card.transform.position.y > MoveHeigth)
+            {
+                card.transform.position = new Vector3(card.transform.position.x, card.transform.position.y - 20 * (Screen.width / 1334f), card.transform.position.z);
+            }
             string name = card.name;
             int cardID = -1;
             char[] temp = new char[1];
