@@ -336,6 +336,7 @@ public class Skillopen : MonoBehaviour
             if (arrByCardNumOfSelf > 0)
             {
                 SystemHint.transform.Find("Yes").GetComponent<Button>().interactable = true;
+                SystemHint.Find("Yes").GetComponent<Button>().onClick.RemoveAllListeners();
                 SystemHint.Find("Yes").GetComponent<Button>().onClick.AddListener(() => { DUXIN_SELECT_BUTTON(); });
             }
             else
@@ -354,7 +355,7 @@ public class Skillopen : MonoBehaviour
     {
         Transform MySelfCard = Midle.Find("MySelfCard");//获取自己手牌容器
         Transform OtherSelfCard = Midle.Find("OtherSelfCard");//获取发动技能方手牌容器
-        for (int i = 0; i < OtherSelfCard.childCount; i++)
+        for (int i = OtherSelfCard.childCount - 1; i >= 0; i--)
         {
             foreach (Transform children in OtherSelfCard)
             {
