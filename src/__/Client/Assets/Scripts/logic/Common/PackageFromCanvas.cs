@@ -685,6 +685,15 @@ public class PackageFromCanvas : PanelBase
             UseSportDrinks.Find("Button").GetComponent<Button>().onClick.RemoveAllListeners();
             UseSportDrinks.Find("Button").GetComponent<Button>().onClick.AddListener(() => { UseSportDrinks_UseOnCkick(NumberSportDrinks); });
 
+            Transform OldContent = Main.Find("UseSportDrinks/FriendList/Mask/Content");
+            if (OldContent != null)
+            {
+                for (int i = 0; i < OldContent.childCount; i++)
+                {
+                    Destroy(OldContent.GetChild(i).gameObject);
+                }
+            }
+
             foreach (Role role in data.RoleInfoList)
             {
                 if (role.isHave == 1 && role.isActivate == 1)
