@@ -73,7 +73,7 @@ public partial class GameLayout : PanelBase
         for (int i = 1; i < 7; i++)
         {
             string player = string.Format("Player{0}", i);
-            if (Main.Find(player).Find("name/UserName").GetComponent<Text>().text == data.MyUser.userName)
+            if (Main.Find(player).Find("name/UserName").GetComponent<Text>().text == data.MyUser.userName && Main.Find(player).Find("zhuangtai/State").GetComponent<Text>().text != "摆脱盯防")
             {
                 if (count == 0)
                 {
@@ -204,7 +204,7 @@ public partial class GameLayout : PanelBase
         for (int i = 1; i < 7; i++)
         {
             string player = string.Format("Player{0}", i);
-            if (Main.Find(player).Find("name/UserName").GetComponent<Text>().text == data.MyUser.userName)
+            if (Main.Find(player).Find("name/UserName").GetComponent<Text>().text == data.MyUser.userName && Main.Find(player).Find("zhuangtai/State").GetComponent<Text>().text != "摆脱盯防")
             {
                 if (count == 0)
                 {

@@ -297,6 +297,7 @@ public partial class GameLayout : PanelBase
 	void JINGXIANG(int Parameter)
 	{
 		int OutCardAbleNum = 0;//可选择的空白花色数量
+		bool noOpponent = false;//没有对位球员
 		//开启卡牌按钮状态
 		foreach (Transform child in MySelfCard)
 		{
@@ -357,6 +358,7 @@ public partial class GameLayout : PanelBase
 			{
 				SystemHint.Find("Yes").GetComponent<Button>().interactable = false;
 				SystemHint.Find("Message").GetComponent<Text>().text = "没有对位球员时不能发动技能，点击取消继续出牌！";
+				noOpponent = true;
 				//取消出牌
 					foreach (Transform child in MySelfCard)
 					{
@@ -371,12 +373,12 @@ public partial class GameLayout : PanelBase
 			}
 		}
 
-		if(OutCardAbleNum == 0)
+		if(OutCardAbleNum == 0 && !noOpponent)
 		{
 			SystemHint.Find("Yes").GetComponent<Button>().interactable = false;
 			SystemHint.Find("Message").GetComponent<Text>().text = "没有空白花色卡牌不能发动技能，点击取消继续出牌！";
 		}
-		else
+		else if (!noOpponent)
 		{
 			SystemHint.Find("Yes").GetComponent<Button>().interactable = true;
 		}
