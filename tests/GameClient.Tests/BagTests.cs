@@ -60,6 +60,9 @@ public class BagTests
             game.Click(Bag + "PostionList/SportDrinks/use");
             string players = Bag + "UseSportDrinks/FriendList/Mask/Content";
             Assert.Equal(3, game.Find(players).transform.childCount);
+            game.Click(Bag + "UseSportDrinks/Mask");
+            game.Click(Bag + "PostionList/SportDrinks/use");
+            Assert.Equal(3, game.Find(players).transform.childCount);
             game.Click(players + "/PackagePlayerImg(Clone)[2]");
             game.Click(Bag + "UseSportDrinks/Button");
             Assert.Equal(new[] { "1001", "20", "2" }, game.Received("CSLogic_UseGoods").Fields);

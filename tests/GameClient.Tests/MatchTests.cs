@@ -39,7 +39,8 @@ public class MatchTests
     [Fact]
     public void DealPlayACardNextTurnThenGameOverIntoTheSettlementAndBackToTheRoom()
     {
-        using (Game game = new Game())
+        // Tester has played the arena's 100 games of the day: no bar to the classic room
+        using (Game game = new Game("CSLogic_GetUserInfo => SCLogic_GetUserInfo $I1 S:Tester I:0 I:12 I:5000 I:120 I:3 I:300 I:1000 I:1000 I:0 I:3 I:0 I:10 I:4 I:3 I:0 I:0 I:0 S:0 I:1 I:10 I:3 I:0 I:0 I:0 I:0 I:3 I:0 I:0 I:0 I:100 I:0"))
         {
             OpenMatch(game);
             Assert.Equal(new[] { 0, 1, 3 }, Root.data.CardList.Select(c => c.CardName));
@@ -165,14 +166,21 @@ public class MatchTests
         using (Game game = new Game())
         {
             OpenMatch(game);
+            // 自负 put on Cat twice: one icon, one state
+            game.Server.Push("SCRoom_ZiBeiHuoZiFu I:0 I:1004 I:2 I:1 I:0");
+            game.Server.Push("SCRoom_ZiBeiHuoZiFu I:0 I:1004 I:2 I:1 I:0");
             // 封禁 on Cat (an opponent's seat: the icon's "1" variant), then lifted
             game.Server.Push("SCRoom_StateBuf I:0 I:1004 I:1 I:1 I:0");
             Assert.True(game.WaitFor(() => game.Has(G + "Player4/statelist/FengJin")));
+            Assert.Single(Part(game, "Player4/statelist").Cast<Transform>(), t => t.name == "ZIFU");
+            Assert.Contains(6, Root.data.matcRoom.UserInfoList[3].UserState);
             Assert.Equal("FengJin1", game.Find(G + "Player4/statelist/FengJin/Image").GetComponent<Image>().sprite.name);
             game.Frames(2.1f);  // its icon is checked every 2 s
             Assert.Equal("FengJin", game.Find(G + "Player4/statelist/FengJin").GetComponent<Image>().sprite.name);
             game.Server.Push("SCRoom_StateBuf I:0 I:1004 I:1 I:0 I:0");
             Assert.True(game.WaitFor(() => !game.Has(G + "Player4/statelist/FengJin")));
+            game.Server.Push("SCRoom_ZiBeiHuoZiFu I:0 I:1004 I:2 I:0 I:0");
+            Assert.True(game.WaitFor(() => !game.Has(G + "Player4/statelist/ZIFU")));
         }
     }
 
@@ -248,6 +256,12 @@ public class MatchTests
             // Ann answers (shown over her seat), then plays a shot: her card voice
             game.Server.Push("SCRoom_ChatMessage I:0 I:1002 S:Ann S:ok");
             Assert.True(game.WaitFor(() => game.Has(G + "Player2/ShowChatMsg") && game.Text(G + "Player2/ShowChatMsg/Text") == "ok"));
+            // Bob's line 2 s later does not keep Ann's up past its 4 s
+            game.Frames(2);
+            game.Server.Push("SCRoom_ChatMessage I:0 I:1003 S:Bob S:hi");
+            Assert.True(game.WaitFor(() => game.Has(G + "Player3/ShowChatMsg") && game.Text(G + "Player3/ShowChatMsg/Text") == "hi"));
+            game.Frames(3);
+            Assert.False(Shown(game, "Player2/ShowChatMsg"));
             game.Server.Push("SCRoom_RoomSound I:0 I:1002 I:1 I:1");
             Assert.True(game.WaitFor(() => Sound(music.CardObj).clip == music.CardMusic[1] && Sound(music.CardObj).isPlaying));
         }
@@ -318,6 +332,87 @@ public class MatchTests
             game.Click(Hint + "Yes");  // the first red card (shot, color 1) is up
             Assert.Equal(new[] { "1001", "0", "1" }, game.Received("CSRoom_CHONGYINGSkill").Fields);
             Assert.False(Shown(game, "Midle/SystemHint"));
+        }
+    }
+
+    [Fact]
+    public void ASkillsAnswerLeavesTheBallHoldersHandPlayable()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            // 读心 is tried; the server's answer closes it and the ball holder's hand is lit again
+            game.Click(G + "SkillContent/Skill1");
+            game.Server.Push("SCRoom_SkillIsSuccess I:1001 I:0");
+            Assert.True(game.WaitFor(() => !Shown(game, "Midle/SystemHint")));
+            Assert.False(Dimmed(game.Find(Hand + "Card_0_1(Clone)")));
+        }
+    }
+
+    [Fact]
+    public void TheFengChiDunkPromptsYesTellsTheServer()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            game.Server.Push("SCRoom_Prompt I:1001 I:15 I:1 I:1001 I:60 I:0");
+            Assert.True(game.WaitFor(() => Shown(game, "Midle/SystemHint")));
+            Assert.Equal("是否 发动技能“风驰”进行灌篮？", game.Text(Hint + "Message"));
+            game.Click(Hint + "Yes");
+            Assert.Equal(new[] { "1001" }, game.Received("CSRoom_QuitOtherPrompt").Fields);
+        }
+    }
+
+    static bool YesOn(Game game) { return game.Find(Hint + "Yes").GetComponent<Button>().interactable; }
+
+    [Fact]
+    public void ASkillsConfirmStaysOffWithoutWhatItNeeds()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            // 自卑: a spade is up, but no opponent is chosen yet
+            game.Server.Push("SCRoom_CardData I:1 I:1 I:0 I:2");
+            Assert.True(game.WaitFor(() => game.Has(Hand + "Card_2_0(Clone)")));
+            game.Server.Push("SCRoom_Prompt I:1001 I:15 I:1 I:1001 I:32 I:0");
+            Assert.True(game.WaitFor(() => Shown(game, "Midle/SystemHint")));
+            game.Click(Hint + "Yes");
+            game.Click(Hand + "Card_2_0(Clone)");
+            Assert.False(YesOn(game));
+            game.Click(G + "Player4");
+            Assert.True(YesOn(game));
+            // Tester shakes off the marking (摆脱盯防, region 2) and gets a blank-suit card
+            game.Server.Push("SCRoom_Roleontra I:0 I:1 I:1001 I:1004 I:2 I:0 I:3 I:3");
+            game.Server.Push("SCRoom_CardData I:1 I:1 I:4 I:7");
+            Assert.True(game.WaitFor(() => game.Has(Hand + "Card_7_4(Clone)")));
+            // 镜像: no opposite player to copy
+            game.Server.Push("SCRoom_Prompt I:1001 I:15 I:1 I:1001 I:42 I:0");
+            Assert.True(game.Shows(Hint + "Message", "是否发动技能“镜像”？"));
+            game.Click(Hint + "Yes");
+            Assert.Equal("没有对位球员时不能发动技能，点击取消继续出牌！", game.Text(Hint + "Message"));
+            Assert.False(YesOn(game));
+            // 迅捷 dunk outside the paint: shot and speed, no jump card
+            game.Server.Push("SCRoom_Prompt I:1001 I:15 I:1 I:1001 I:63 I:0");
+            Assert.True(game.Shows(Hint + "Message", "是否发动技能“迅捷”进行灌篮？"));
+            game.Click(Hint + "Yes");
+            Assert.Equal("牌数不足不能发动技能，点击取消继续出牌！", game.Text(Hint + "Message"));
+            Assert.False(YesOn(game));
+        }
+    }
+
+    [Fact]
+    public void DiscardingAnOpponentsCardSendsItAndClearsThePile()
+    {
+        using (Game game = new Game())
+        {
+            OpenMatch(game);
+            // Tester discards 1 of Cat's 4 cards (color, name each)
+            game.Server.Push("SCRoom_DiscardSelectPa I:0 I:1001 I:15 I:1004 I:1 I:4 I:1 I:0 I:2 I:1 I:3 I:3 I:4 I:7");
+            Assert.True(game.WaitFor(() => Part(game, "Midle/DisCard").childCount == 4));
+            game.Click(G + "Midle/DisCard/Card_0_1(Clone)");
+            game.Click(Hint + "Yes");
+            Assert.Equal(new[] { "1001", "1004", "1", "0", "1" }, game.Received("CSRoom_DisCardSuccessBackData").Fields);
+            Assert.Equal(0, Part(game, "Midle/DisCard").childCount);
         }
     }
 }

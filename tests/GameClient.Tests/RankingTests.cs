@@ -40,6 +40,8 @@ public class RankingTests
             Assert.Equal(new[] { "1001", "1002" }, game.Received("CSLogic_GetOtherUserInfo").Fields);
             Assert.True(game.Shows(Panel + "UserInformation/Information/ID_zhi", "Alice"));
             Assert.Equal("20", game.Text(Panel + "UserInformation/Information/Level_zhi"));
+            Assert.Equal("20", game.Text(Panel + "UserInformation/Information/Arena_zhi"));
+            Assert.Equal("5", game.Text(Panel + "UserInformation/Information/Masonry_zhi"));
 
             game.Click(Panel + "UserInformation/AddFriend");
             Assert.Equal(new[] { "1001", "1002" }, game.Received("CSLogic_AddFriend").Fields);

@@ -31,6 +31,7 @@ public class RoleTests
             Assert.True(game.Shows(Panel + "RoleInfo/Attribute/BaseInfo/Name/Text", "君子雷"));
             Assert.Equal("80", game.Text(Panel + "RoleInfo/Attribute/Information/jg/Text"));
             Assert.Equal(80f, game.Find(Panel + "RoleInfo/Attribute/Information/jg").GetComponent<Slider>().value);
+            Assert.Equal("F", game.Text(Panel + "RoleInfo/Attribute/BaseInfo/Postion/Text"));
             game.Click(Panel + "RoleInfo/Active");
             Assert.Contains("激活消耗<color=#f90>金币</color><color=#f00>5000</color>", game.Text(Panel + "Message(Clone)/Message/Body/Text"));
             game.Click(Panel + "Message(Clone)/Message/Yes");

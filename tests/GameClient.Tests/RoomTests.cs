@@ -32,9 +32,9 @@ static class Rooms
     }
 
     // SCLogic_GetPlayerFriend's online friend: ID, name, VIP, level, head, state 1, flee, total, 23 counts (3 players each kind).
-    public static string Friend(int id, string name, int level)
+    public static string Friend(int id, string name, int level, int head = 1)
     {
-        return $" I:{id} S:{name} I:0 I:{level} I:1 I:1 I:0 I:10 I:100 I:10 I:5 I:0 I:100 I:0 I:0 I:0 I:100 I:0 I:0 I:0 I:1000 I:500 I:3 I:3 I:3 I:3 I:3 I:0 I:0 I:3 I:0";
+        return $" I:{id} S:{name} I:0 I:{level} I:{head} I:1 I:0 I:10 I:100 I:10 I:5 I:0 I:100 I:0 I:0 I:0 I:100 I:0 I:0 I:0 I:1000 I:500 I:3 I:3 I:3 I:3 I:3 I:0 I:0 I:3 I:0";
     }
 
     public static bool Shown(Game game, string panel) { return game.Has(panel.TrimEnd('/')); }
@@ -99,6 +99,21 @@ public class RoomListTests
             game.Server.Push("SCLogic_GetRoomList I:1 I:1 I:1 I:2001 I:0 I:20 I:3 I:1 I:0");
             Assert.True(game.WaitFor(() => !game.Find(Rooms.List + "Bottom/UpPage").GetComponent<Button>().interactable));
             Assert.Equal("", game.Text(Rooms.List + "Body/RoomInfo2/RoomName/Text"));
+        }
+    }
+
+    [Fact]
+    public void APageOfFewerRoomsTurnsDown()
+    {
+        string page = "CSLogic_GetRoomList => SCLogic_GetRoomList I:0 I:2 I:1 I:2001 I:0 I:20 I:3 I:0 I:0 I:2 I:2002 I:1 I:30 I:1 I:0 I:1";
+        using (Game game = new Game(Rooms.User(20).Append(page).ToArray()))
+        {
+            Rooms.EnterLobby(game);
+            game.Click(Rooms.Lobby + "b_ClassicRoom");
+            Assert.True(game.Shows(Rooms.List + "Body/RoomInfo2/RoomName/Text", "2002"));
+            game.Click(Rooms.List + "Bottom/DownPage");
+            Assert.True(game.WaitFor(() => game.Sent("CSLogic_GetRoomList").Count == 2));
+            Assert.Equal(new[] { "1001", "2", "2" }, game.Sent("CSLogic_GetRoomList")[1].Fields);
         }
     }
 
@@ -312,6 +327,11 @@ public class MatchingRoomTests
     {
         using (Game game = OpenTeam("I:2" + Rooms.MatchingUser(1001, "Tester", 1, 1, 0) + Rooms.MatchingUser(1003, "Mate", 2, 0, 1)))
         {
+            game.Server.Push("SCLogic_LeaveMatchingRoom I:1001 I:1001 I:0");  // the user is out: the lobby, then the same room again
+            Assert.True(game.WaitFor(() => Rooms.Shown(game, Rooms.Lobby) && !Rooms.Shown(game, Rooms.Matching)));
+            game.Click(Rooms.Lobby + "b_SportsRoom");
+            game.Click(Rooms.Lobby + "b_SportsRoom/ShowSportsBtn/Many");
+            Assert.True(game.WaitFor(() => game.Has(Rooms.Matching + "Body/User2/UserName")));
             Assert.Equal("开始匹配", game.Text(Rooms.Matching + "StartMatching/Text"));
             Assert.True(game.Has(Rooms.Matching + "InvitationFriend"));
             game.Click(Rooms.Matching + "StartMatching");
@@ -328,7 +348,7 @@ public class MatchingRoomTests
     [Fact]
     public void FriendsAreInvitedOnceIn10Seconds()
     {
-        string friends = "CSLogic_GetFriendInfo => SCLogic_GetPlayerFriend $I1 I:2" + Rooms.Friend(2001, "Ally", 30) + Rooms.Friend(2002, "Newbie", 20);
+        string friends = "CSLogic_GetFriendInfo => SCLogic_GetPlayerFriend $I1 I:2" + Rooms.Friend(2001, "Ally", 30) + Rooms.Friend(2002, "Newbie", 20, 0);  // Newbie: no head image (0)
         using (Game game = OpenTeam("I:2" + Rooms.MatchingUser(1001, "Tester", 1, 1, 0) + Rooms.MatchingUser(1003, "Mate", 2, 0, 1), friends))
         {
             int asked = game.Sent("CSLogic_GetFriendInfo").Count;  // the lobby asks too
@@ -457,9 +477,13 @@ public class RoomTests
             game.Server.Push("SCRoom_OtherTeamSelectRole I:1001 I:1005 I:30");
             Assert.True(game.WaitFor(() => game.Has(pick + "EnemyRoles/HeadImg1")));
             Assert.False(game.Has(pick + "EnemyRoles/HeadImg2"));
+            game.Server.Push("SCRoom_TempSelectRole I:1001 I:1002 I:5 I:-1");  // the mate's tentative pick
+            Assert.True(game.WaitFor(() => game.Has(roles + "Player5/Image/otherSelect(Clone)")));
             game.Click(pick + "qianfengbtn");
             Assert.True(game.Has(roles + "Player20"));
             Assert.False(game.Has(roles + "Player3") || game.Has(roles + "Player30"));
+            game.Server.Push("SCRoom_TempSelectRole I:1001 I:1002 I:18 I:5");  // changed, from a row the filter hides
+            Assert.True(game.WaitFor(() => game.Has(roles + "Player18/Image/otherSelect(Clone)")));
             game.Click(pick + "houweibtn");
             Assert.True(game.Has(roles + "Player3"));
             Assert.False(game.Has(roles + "Player20"));

@@ -47,6 +47,7 @@ public class ShopTests
             Assert.Equal(new[] { "1001", "16" }, game.Received("CSRoom_SelectRoleInfo").Fields);
             Assert.True(game.WaitFor(() => TextOf(game, Malls + "RoleInfo/Attribute/BaseInfo/Name/Text") == "君子雷"));
             Assert.Equal("80", game.Text(Malls + "RoleInfo/Attribute/Information/jg/Text"));
+            Assert.Equal("F", game.Text(Malls + "RoleInfo/Attribute/BaseInfo/Postion/Text"));
             game.Click(Malls + "RoleInfo/Buy");
             Assert.Contains("500金币", game.Text(Message + "Body/Text"));
             game.Click(Message + "Yes");
@@ -56,6 +57,13 @@ public class ShopTests
             Assert.Equal("获得球员！\n君子雷", game.Text(Malls + "Message(Clone)/GetRole/Text"));
             Assert.Contains(Root.data.RoleInfoList, r => r.roleId == 16 && r.isHave == 1);
             Assert.True(game.Find(goods + "/IsHave").activeSelf);
+            game.Click(Message + "Yes");
+            game.Click(Malls + "Gold/GoldMain/Makes/Content/Line2/Goods4");  // the fourth gold player
+            Assert.True(game.WaitFor(() => TextOf(game, Malls + "RoleInfo/Attribute/BaseInfo/ID/Text") == "13"));
+            game.Click(Malls + "RoleInfo/Buy");
+            game.Click(Message + "Yes");
+            Assert.True(game.WaitFor(() => game.Sent("CSLogic_Shop").Count == 2));
+            Assert.Equal(new[] { "1001", "3" }, game.Sent("CSLogic_Shop")[1].Fields);
         }
     }
 

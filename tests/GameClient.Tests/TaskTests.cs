@@ -32,6 +32,10 @@ public class TaskTests
             Assert.Equal("获得球员！\nUFO", game.Text(Tasks + "Message(Clone)/GetRole/Text"));
             game.Click(Tasks + "Message(Clone)/GetRole/Mask");
             Assert.False(game.Has(Tasks + "Message(Clone)/GetRole"));
+            game.Click(Tasks + "Message(Clone)/Message/Yes");
+            game.Server.Push("SCLogic_TakeReward I:1001 I:0 I:1 I:8");  // a refusal gets no role
+            Assert.True(game.Shows(Tasks + "Message(Clone)/Message/Body/Text", "领取失败，单击确定继续！"));
+            Assert.False(game.Has(Tasks + "Message(Clone)/GetRole"));
         }
     }
 

@@ -33,7 +33,8 @@ public class TutorialTests
 
     // Clicks what the current step waits for (a pop-up's Yes, the button under the pointing hand, the step's Mask, the
     // match's Background) until the tutorial panel is closed or the step no longer moves; returns the clicks it took.
-    static List<string> PlayThrough(Game game, int chapter, int most = 400)
+    // after: looks at what each click led to.
+    static List<string> PlayThrough(Game game, int chapter, int most = 400, Action after = null)
     {
         List<string> clicks = new List<string>();
         HashSet<GameObject> used = new HashSet<GameObject>();  // lobby hands already followed: a step may leave its hand behind
@@ -58,6 +59,7 @@ public class TutorialTests
             Engine.Click(target);
             game.Frames(0.5f);
             System.Threading.Thread.Sleep(5);  // the server's answer to what the step sent
+            if (after != null) after();
         }
         return clicks;
     }
@@ -103,7 +105,9 @@ public class TutorialTests
 
     // Chapter 2 plays a scripted match (passing to 加嫂 by her picture); chapter 3 a match, then points at the lobby's
     // tasks, shop, players, bag, gold and diamonds in turn; chapter 4 opens the user info, the tasks and the ranking over
-    // the lobby, each closed again by the user.
+    // the lobby, each closed again by the user. Chapter 2 turns over the judgement card (a 2: its picture, whatever the
+    // card's colour); chapter 3 deals the next hand at step 25 with none of the last left, and points at the shop one
+    // hand at a time; after chapter 4 the lobby's tasks open as usual.
     [Theory]
     [InlineData(2, 4, "TeachingFromCanvas(Clone)/Game/Player1")]
     [InlineData(3, 5, "MainCanvas(Clone)/Mask/b_Masonry")]
@@ -114,12 +118,49 @@ public class TutorialTests
         {
             game.EnterLobby();
             OpenChapter(game, chapter);
-            List<string> clicks = PlayThrough(game, part);
+            Dictionary<int, string> judged = new Dictionary<int, string>();  // by step: the judgement card's picture
+            int? cardsAt25 = null, mallHands = null;
+            List<string> clicks = PlayThrough(game, part, after: () =>
+            {
+                foreach (GameObject card in Active("ShowDetermineCard(Clone)"))
+                    judged[Step()] = card.transform.Find("Image/Image").GetComponent<Image>().sprite.name;
+                if (Step() == 25 && cardsAt25 == null)
+                    cardsAt25 = game.Find(Teach + "Game/Midle/MySelfCard").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+                if (game.Has(Game.Layer + "MallsFromCanvas(Clone)"))
+                    mallHands = Math.Max(mallHands ?? 0, Active("HandObj(Clone)").Count());
+            });
             Assert.Contains(Game.Layer + pointed, clicks);
             Assert.Equal(Teach + "Message(Clone)/Message/Yes", clicks.Last());
             Assert.Equal(new[] { "1001", chapter.ToString() }, game.Received("CSLogic_TeacherEnd").Fields);
             Assert.Null(GameObject.Find("Canvas").GetComponent<TeachingFromCanvas>());
             Assert.True(game.Has(Game.Layer + "MainCanvas(Clone)"));
+            if (chapter == 2)
+                Assert.Equal("2", judged[28]);
+            if (chapter == 3)
+            {
+                Assert.Equal(0, cardsAt25);
+                Assert.Equal(1, mallHands);
+            }
+            if (chapter == 4)
+            {
+                game.Click(Game.Layer + "MainCanvas(Clone)/b_Task");
+                Assert.True(game.Has(Game.Layer + "TaskFromCanvas(Clone)"));
+                Assert.True(game.Has(Game.Layer + "MainCanvas(Clone)"));
+            }
+        }
+    }
+
+    // A player new to chapter 4 gets a notice of the arena; its Yes goes on to the next step, not past it.
+    [Fact]
+    public void Chapter4sNoticeGoesOnByOneStep()
+    {
+        using (Game game = new Game("CSLogic_GetUserInfo => SCLogic_GetUserInfo $I1 S:Tester I:0 I:12 I:5000 I:120 I:3 I:300 I:1000 I:1000 I:0 I:3 I:0 I:10 I:3 I:3 I:0 I:0 I:0 S:0 I:1 I:10 I:3 I:0 I:0 I:0 I:0 I:3 I:0 I:0 I:0 I:0 I:0"))
+        {
+            game.EnterLobby();
+            OpenChapter(game, 4);
+            game.Click(Teach + "Chapter7/MsgPlan/Mask");
+            game.Click(Teach + "Message(Clone)/Message/Yes");
+            Assert.StartsWith("邮差：每名玩家每天可参与", game.Text(Teach + "Chapter7/MsgPlan/OtherMessage/bg/Text"));
         }
     }
 
