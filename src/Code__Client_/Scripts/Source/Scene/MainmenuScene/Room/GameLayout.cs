@@ -29,6 +29,10 @@ public partial class GameLayout : PanelBase
         }
         foreach (Transform card in MySelfCard)
         {
+            if (card.transform.position.y > MoveHeigth)
+            {
+                card.transform.position = new Vector3(card.transform.position.x, card.transform.position.y - 20 * (Screen.width / 1334f), card.transform.position.z);
+            }
             string name = card.name;
             int cardID = -1;
             char[] temp = new char[1];
@@ -190,7 +194,7 @@ public partial class GameLayout : PanelBase
                         card.GetComponent<Button>().onClick.RemoveAllListeners();
                     }
                 }
-                else if (ConutCanOut < 2)
+                else if (!IsSK)
                 {
                     SystemHint.Find("Yes").GetComponent<Button>().interactable = false;
                     SystemHint.Find("Message").GetComponent<Text>().text = "牌数不足不能发动技能，点击取消继续出牌！";
