@@ -1603,7 +1603,7 @@ public class MainCanvas : PanelBase
             //角色列表编号(角色唯一编号)
             int roleNumb = protocol.GetInt(start, ref start);
             //角色是否激活。1激活。0未激活
-            int roleIsStu = protocol.GetInt(start, ref start);
+            int roleIsActivate = protocol.GetInt(start, ref start);
             //角色位置
             string roleLon = protocol.GetString(start, ref start);
             //获取方式
@@ -1639,7 +1639,7 @@ public class MainCanvas : PanelBase
                 Role rol = new Role();
                 rol.roleId = roleId;
                 rol.roleNumber = roleNumb;
-                rol.isActivate = roleIsStu;
+                rol.isActivate = roleIsActivate;
                 rol.isHave = 1;
                 rol.rolePosition = roleLon;
                 rol.acquisitionMode = roleGetType;
@@ -1664,7 +1664,7 @@ public class MainCanvas : PanelBase
                     if (item.roleId == roleId)
                     {
                         item.isHave = 1;
-                        item.isActivate = roleIsStu;
+                        item.isActivate = roleIsActivate;
                         equally++;
                     }
 
@@ -1675,7 +1675,7 @@ public class MainCanvas : PanelBase
                     rol.roleId = roleId;
                     rol.roleNumber = roleNumb;
                     rol.isHave = 1;
-                    rol.isActivate = roleIsStu;
+                    rol.isActivate = roleIsActivate;
                     rol.rolePosition = roleLon;
                     rol.acquisitionMode = roleGetType;
                     rol.supplementaryInstructions = texUpdata;

@@ -698,8 +698,8 @@ public class PackageFromCanvas : PanelBase
             {
                 if (role.isHave == 1 && role.isActivate == 1)
                 {
-                    GameObject Tempuler = Resources.Load<GameObject>("Package/PackagePlayerImg");
-                    GameObject go = GameObject.Instantiate(Tempuler);
+                    GameObject prefab = Resources.Load<GameObject>("Package/PackagePlayerImg");
+                    GameObject go = GameObject.Instantiate(prefab);
                     Transform Content = Main.Find("UseSportDrinks/FriendList/Mask/Content");
                     if (Content != null)
                     {
@@ -953,8 +953,8 @@ public class PackageFromCanvas : PanelBase
             script.UpdataUserInfo();
         }
 
-        GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-        GameObject go = GameObject.Instantiate(Tempuler);
+        GameObject prefab = Resources.Load<GameObject>("other/Message");
+        GameObject go = GameObject.Instantiate(prefab);
         go.transform.SetParent(Main, false);
         go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
         go.transform.Find("Message/Body/Text").GetComponent<Text>().text = message;
@@ -1159,8 +1159,8 @@ public class PackageFromCanvas : PanelBase
             }
             else
             {
-                GameObject Tempuler = Resources.Load<GameObject>("other/Prompt");
-                GameObject go = GameObject.Instantiate(Tempuler);
+                GameObject prefab = Resources.Load<GameObject>("other/Prompt");
+                GameObject go = GameObject.Instantiate(prefab);
                 go.transform.SetParent(Main.parent, false);
                 go.transform.Find("Text").transform.GetComponent<Text>().text = "名字中包含敏感词或特殊字符请重新输入！";
                 go.transform.Find("Yes").transform.GetComponent<Button>().onClick.AddListener(() => { Yes_btn(-1); });
@@ -1247,8 +1247,8 @@ public class PackageFromCanvas : PanelBase
                 }
             }
 
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "运动饮料使用成功" + Text + "增加5场上场次数!";
@@ -1260,8 +1260,8 @@ public class PackageFromCanvas : PanelBase
         }
         else if (retCode == -1 || retCode == -2 || retCode == -3 || retCode == -4)
         {
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "运动饮料使用失败！";
@@ -1304,8 +1304,8 @@ public class PackageFromCanvas : PanelBase
                 script.UpdataUserInfo();
             }
 
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "修改名称成功！";
@@ -1317,8 +1317,8 @@ public class PackageFromCanvas : PanelBase
         }
         else if (retCode == -1)
         {
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "你已使用过一次该名符，该道具每个帐号限用一次！";
@@ -1330,8 +1330,8 @@ public class PackageFromCanvas : PanelBase
         }
         else if (retCode == -4)
         {
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "修改失败，该名称已存在，请重新输入！";
@@ -1343,8 +1343,8 @@ public class PackageFromCanvas : PanelBase
         }
         else
         {
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "改名符使用失败！";
@@ -1387,8 +1387,8 @@ public class PackageFromCanvas : PanelBase
                 script.UpdataUserInfo();
             }
 
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "账号解锁成功！";
@@ -1400,8 +1400,8 @@ public class PackageFromCanvas : PanelBase
         }
         else if (retCode == -2)
         {
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "没有找到该道具！";
@@ -1413,8 +1413,8 @@ public class PackageFromCanvas : PanelBase
         }
         else if (retCode == -3)
         {
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "道具数量不够！";
@@ -1426,8 +1426,8 @@ public class PackageFromCanvas : PanelBase
         }
         else if (retCode == -4)
         {
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "账号未锁定不需使用道具解锁！";
@@ -1440,8 +1440,8 @@ public class PackageFromCanvas : PanelBase
         else if (retCode == -5)
         {
 
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "此道具7天内不可重复使用！";
@@ -1453,8 +1453,8 @@ public class PackageFromCanvas : PanelBase
         }
         else
         {
-            GameObject Tempuler = Resources.Load<GameObject>("other/Message");
-            GameObject go = GameObject.Instantiate(Tempuler);
+            GameObject prefab = Resources.Load<GameObject>("other/Message");
+            GameObject go = GameObject.Instantiate(prefab);
             go.transform.SetParent(Main, false);
             go.transform.Find("Message/Title").GetComponent<Text>().text = "提  示";
             go.transform.Find("Message/Body/Text").GetComponent<Text>().text = "道具使用失败！";

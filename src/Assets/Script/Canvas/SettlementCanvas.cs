@@ -205,10 +205,10 @@ public class SettlementCanvas : PanelBase
         string protoName = protocol.GetString(start, ref start);
         int UserID = protocol.GetInt(start, ref start);
         int Result = protocol.GetInt(start, ref start);
-        int AlliceNumber = protocol.GetInt(start, ref start);
+        int playerCount = protocol.GetInt(start, ref start);
 
 
-        for (int i = 0; i < AlliceNumber; i++)
+        for (int i = 0; i < playerCount; i++)
         {
             int UserID2 = protocol.GetInt(start, ref start);
             int GL = protocol.GetInt(start, ref start);

@@ -784,14 +784,14 @@ public class DailyTasksCanvas : PanelBase
         int ID = protocol.GetInt(start, ref start);
         int masonry1 = protocol.GetInt(start, ref start);//钻石
         int masonry = protocol.GetInt(start, ref start);//钻石
-        int Tangchu = protocol.GetInt(start, ref start);//扫荡符
+        int sweepTickets = protocol.GetInt(start, ref start);//扫荡符
 
         //获得奖励
         GameObject msg = Resources.Load<GameObject>("other/Message");
         GameObject Msg = GameObject.Instantiate(msg);
         Msg.transform.SetParent(Main, false);
         Msg.transform.Find("Message/Title").GetComponent<Text>().text = "月卡福利";
-        Msg.transform.Find("Message/Body/Text").GetComponent<Text>().text = "今日月卡福利领取成功，获得钻石 " + masonry1.ToString() + " 扫荡券 " + Tangchu.ToString() + "!";
+        Msg.transform.Find("Message/Body/Text").GetComponent<Text>().text = "今日月卡福利领取成功，获得钻石 " + masonry1.ToString() + " 扫荡券 " + sweepTickets.ToString() + "!";
         var YesBtn = Msg.transform.Find("Message/Yes").GetComponent<Button>();
         YesBtn.onClick.RemoveAllListeners();
         YesBtn.onClick.AddListener(() =>
@@ -1212,12 +1212,12 @@ public class DailyTasksCanvas : PanelBase
                 }
             }
         }
-        int janghaFirstCount = protocol.GetInt(start, ref start);
-        int janghaSecondCount = protocol.GetInt(start, ref start);
-        int janghaThirdCount = protocol.GetInt(start, ref start);
-        Root.data.MyUser.userOwnClassicNumber = janghaFirstCount;
-        Root.data.MyUser.userOwnEliteNumber = janghaSecondCount;
-        Root.data.MyUser.userOwnGeniusNumber = janghaThirdCount;
+        int ownClassicCount = protocol.GetInt(start, ref start);
+        int ownEliteCount = protocol.GetInt(start, ref start);
+        int ownGeniusCount = protocol.GetInt(start, ref start);
+        Root.data.MyUser.userOwnClassicNumber = ownClassicCount;
+        Root.data.MyUser.userOwnEliteNumber = ownEliteCount;
+        Root.data.MyUser.userOwnGeniusNumber = ownGeniusCount;
     }
 
     /// <summary>

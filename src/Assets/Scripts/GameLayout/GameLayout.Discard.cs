@@ -506,20 +506,20 @@ public partial class GameLayout : PanelBase {
 				}
 			}
 			Card_list.Clear();
-			int Kon = 0;
+			int slot = 0;
 			foreach (Transform child in DisCard)
 			{
 				if(child != null)
 				{
 					if(RecordNum<=7)
 					{
-						child.position = new Vector3(DisCard.position.x+54.5f * (Screen.width/1334f) +780f * (Screen.width/1334f) /7f * Kon,DisCard.position.y,DisCard.position.z);
-						Kon ++;
+						child.position = new Vector3(DisCard.position.x+54.5f * (Screen.width/1334f) +780f * (Screen.width/1334f) /7f * slot,DisCard.position.y,DisCard.position.z);
+						slot ++;
 					}
 					else
 					{
-						child.position = new Vector3(DisCard.position.x+54.5f * (Screen.width/1334f) +780f * (Screen.width/1334f) /RecordNum * Kon,DisCard.position.y,DisCard.position.z);
-						Kon ++;
+						child.position = new Vector3(DisCard.position.x+54.5f * (Screen.width/1334f) +780f * (Screen.width/1334f) /RecordNum * slot,DisCard.position.y,DisCard.position.z);
+						slot ++;
 					}
 				}
 			}

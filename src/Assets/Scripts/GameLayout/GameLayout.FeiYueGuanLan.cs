@@ -11,10 +11,10 @@ public partial class GameLayout : PanelBase {
         int tiaoyue = 0;
         int tujizhe = 0;
         int shuliangs = 0;
-        int Heiseshuliang = 0;
+        int Region = 0;
         for (int i = 0; i < 6; i++) {
             if (data.matcRoom.UserInfoList[i].ID == data.MyUser.ID) {
-                Heiseshuliang = data.matcRoom.UserInfoList[i].Region;
+                Region = data.matcRoom.UserInfoList[i].Region;
                 break;
             }
         }
@@ -23,7 +23,7 @@ public partial class GameLayout : PanelBase {
                 cardsm.transform.position = new Vector3(cardsm.transform.position.x, cardsm.transform.position.y - 20f * (Screen.width / 1334f), cardsm.transform.position.z);
             }
         }
-        if (Heiseshuliang == 3) {
+        if (Region == 3) {
             foreach (Transform card in MySelfCard) {
                 string cardname = card.name;
                 int CardId = -1;
@@ -104,7 +104,7 @@ public partial class GameLayout : PanelBase {
                 SystemHint.Find("Yes").GetComponent<Button>().onClick.AddListener(delegate { GuanlanOK(); });
             }
         }
-        if (Heiseshuliang == 2) {
+        if (Region == 2) {
             foreach (Transform card in MySelfCard) {
                 string cardname = card.name;
                 int CardId = -1;
@@ -183,7 +183,7 @@ public partial class GameLayout : PanelBase {
                 SystemHint.Find("Yes").GetComponent<Button>().onClick.AddListener(delegate { GuanlanOK(); });
             }
         }
-        if (Heiseshuliang == 1) {
+        if (Region == 1) {
             foreach (Transform card in MySelfCard) {
                 string cardname = card.name;
                 int CardId = -1;

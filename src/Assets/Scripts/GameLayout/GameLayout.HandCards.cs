@@ -350,12 +350,12 @@ public partial class GameLayout : PanelBase
             }
         }
         int Team = 0;
-        for (int girlTeam = 0; girlTeam < 6; girlTeam++)
+        for (int i = 0; i < 6; i++)
         {
-            if (data.matcRoom.UserInfoList[girlTeam].HoldBallStart == 0)
+            if (data.matcRoom.UserInfoList[i].HoldBallStart == 0)
             {
-                Team = data.matcRoom.UserInfoList[girlTeam].Team;
-                if (data.matcRoom.UserInfoList[girlTeam].ID == data.MyUser.ID)
+                Team = data.matcRoom.UserInfoList[i].Team;
+                if (data.matcRoom.UserInfoList[i].ID == data.MyUser.ID)
                 {
                     foreach (Transform transform2 in MySelfCard)
                     {
@@ -380,9 +380,9 @@ public partial class GameLayout : PanelBase
             else
             {
                 CallBall.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
-                for (int boyTeam = 0; boyTeam < 6; boyTeam++)
+                for (int i = 0; i < 6; i++)
                 {
-                    if (data.matcRoom.UserInfoList[boyTeam].HoldBallStart == 0 && data.matcRoom.UserInfoList[boyTeam].ID == data.MyUser.ID)
+                    if (data.matcRoom.UserInfoList[i].HoldBallStart == 0 && data.matcRoom.UserInfoList[i].ID == data.MyUser.ID)
                     {
                         CallBall.GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.5f);
                         break;

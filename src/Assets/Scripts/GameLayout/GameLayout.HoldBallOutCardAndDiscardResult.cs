@@ -78,8 +78,8 @@ public partial class GameLayout : PanelBase
         for (int i = 0; i < 6; i++)
         {
             string username3 = string.Format("Player{0}", i + 1);
-            Slider SliderProgrammer = Main.Find(username3).Find("TimeProgressBar").GetComponent<Slider>();
-            SliderProgrammer.gameObject.SetActive(false);
+            Slider timeBar = Main.Find(username3).Find("TimeProgressBar").GetComponent<Slider>();
+            timeBar.gameObject.SetActive(false);
 
             Time1 = 0.0f;
 
@@ -130,11 +130,11 @@ public partial class GameLayout : PanelBase
                     string username3 = string.Format("Player{0}", j);
                     if (Main.Find(username3).Find("name/UserName").GetComponent<Text>().text == data.matcRoom.UserInfoList[i].userName)
                     {
-                        Slider SliderProgrammer = Main.Find(username3).Find("TimeProgressBar").GetComponent<Slider>();
+                        Slider timeBar = Main.Find(username3).Find("TimeProgressBar").GetComponent<Slider>();
 
-                        SliderProgrammer.gameObject.SetActive(true);
-                        SliderProgrammer.maxValue = duration;
-                        SliderProgrammer.minValue = 0f;
+                        timeBar.gameObject.SetActive(true);
+                        timeBar.maxValue = duration;
+                        timeBar.minValue = 0f;
                         StopCoroutine("ReSetTime");
                         StartCoroutine("ReSetTime");
                         if (j == 1)

@@ -51,7 +51,7 @@ public partial class GameLayout : PanelBase
                 return "是否使用“卡位”牌继续挡拆？";
             case 13:
                 {
-                    int Throathere = 0;
+                    int shotRaised = 0;
                     int neartwo = 0;
                     int nearthree = 0;
                     int count = 0;
@@ -88,10 +88,10 @@ public partial class GameLayout : PanelBase
                                 item.GetComponent<Button>().onClick.AddListener(() => Back());
                                 item.GetComponent<Button>().interactable = true;
                             }
-                            if (cardType == 0 && Throathere == 0)
+                            if (cardType == 0 && shotRaised == 0)
                             {
                                 item.transform.position = new Vector3(item.transform.position.x, item.transform.position.y + 20f * (Screen.width / 1334f), item.transform.position.z);
-                                Throathere++;
+                                shotRaised++;
                             }
                             if (cardType == 5 && neartwo == 0)
                             {
@@ -113,10 +113,10 @@ public partial class GameLayout : PanelBase
                                 item.GetComponent<Button>().onClick.AddListener(() => Back2());
                                 item.GetComponent<Button>().interactable = true;
                             }
-                            if (cardType == 0 && Throathere == 0)
+                            if (cardType == 0 && shotRaised == 0)
                             {
                                 item.transform.position = new Vector3(item.transform.position.x, item.transform.position.y + 20f * (Screen.width / 1334f), item.transform.position.z);
-                                Throathere++;
+                                shotRaised++;
                             }
                             if (cardType == 5 && neartwo == 0)
                             {
@@ -144,10 +144,10 @@ public partial class GameLayout : PanelBase
                                 item.GetComponent<Button>().onClick.AddListener(() => Back3());
                                 item.GetComponent<Button>().interactable = true;
                             }
-                            if (cardType == 0 && Throathere == 0)
+                            if (cardType == 0 && shotRaised == 0)
                             {
                                 item.transform.position = new Vector3(item.transform.position.x, item.transform.position.y + 20f * (Screen.width / 1334f), item.transform.position.z);
-                                Throathere++;
+                                shotRaised++;
                             }
                             if (cardType == 5 && neartwo == 0)
                             {

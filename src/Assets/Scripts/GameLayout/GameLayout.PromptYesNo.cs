@@ -82,11 +82,11 @@ public partial class GameLayout : PanelBase
                         }
                     }
                     SystemHint.gameObject.SetActive(false);
-                    ProtocolBytes protoco_silath1H = new ProtocolBytes();
-                    protoco_silath1H.AddString("CSRoom_MoveHoldBall");
-                    protoco_silath1H.AddInt(data.MyUser.ID);
-                    protoco_silath1H.AddInt(m_userId);
-                    NetMgr.srvConn.Send(protoco_silath1H);
+                    ProtocolBytes protoco_MoveHoldBall = new ProtocolBytes();
+                    protoco_MoveHoldBall.AddString("CSRoom_MoveHoldBall");
+                    protoco_MoveHoldBall.AddInt(data.MyUser.ID);
+                    protoco_MoveHoldBall.AddInt(m_userId);
+                    NetMgr.srvConn.Send(protoco_MoveHoldBall);
                     break;
                 case 13:
                     //提示

@@ -232,7 +232,7 @@ public partial class GameLayout : PanelBase
         for (int i = 1; i < 7; i++)
         {
             string name = string.Format("Player{0}", i);
-            var bull = Main.Find(name).Find("statelist");
+            var statelist = Main.Find(name).Find("statelist");
 
             var buff = Main.Find(name + "/statelist").Find("NewPlayerBuff");
             if (buff != null)

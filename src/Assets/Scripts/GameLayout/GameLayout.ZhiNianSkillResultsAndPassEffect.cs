@@ -508,11 +508,11 @@ public partial class GameLayout : PanelBase
         Transform transFlame1 = Main.Find(strPlayer2);
         Transform trfPlayer2 = transFlame1.Find("Flame");
         strPlayer2 += "/Flame";
-        GameObject solider = Resources.Load<GameObject>("other/lanqiu");
-        GameObject newSolider = UnityEngine.Object.Instantiate(solider);
+        GameObject ballPrefab = Resources.Load<GameObject>("other/lanqiu");
+        GameObject ball = UnityEngine.Object.Instantiate(ballPrefab);
 
 
-        newSolider.transform.SetParent(Midle.Find("OutCardPlay").transform, false);
+        ball.transform.SetParent(Midle.Find("OutCardPlay").transform, false);
         Vector3 lastPostion = Main.Find(strPlayer1).parent.transform.localPosition;
         Vector3 currentPostion = Main.Find(strPlayer2).parent.transform.localPosition;
 
@@ -552,20 +552,20 @@ public partial class GameLayout : PanelBase
             }
 
         }
-        newSolider.transform.localPosition = lastPostion;
-        newSolider.gameObject.SetActive(true);
-        newSolider.gameObject.AddComponent<DOTweenAnimation>();
+        ball.transform.localPosition = lastPostion;
+        ball.gameObject.SetActive(true);
+        ball.gameObject.AddComponent<DOTweenAnimation>();
         Tween tween = null;
 
 
 
         if ((last < 4 && current < 4) || (last > 3 && current > 3))
         {
-            tween = newSolider.transform.DOLocalMove(currentPostion, 0.5f, false);
+            tween = ball.transform.DOLocalMove(currentPostion, 0.5f, false);
         }
         if ((last < 4 && current > 3) || (last > 3 && current < 4))
         {
-            tween = newSolider.transform.DOLocalMove(currentPostion, 1.1f, false);
+            tween = ball.transform.DOLocalMove(currentPostion, 1.1f, false);
         }
         Main.Find(strPlayer1).gameObject.SetActive(false);
         if (tween != null)

@@ -173,7 +173,7 @@ public class TaskFromCanvas:PanelBase
 
 
 
-        int gees = 6; ;//灌篮任务数  
+        int ggl2 = 6; ;//灌篮任务数  
         int sss2 = 15;//射手任务数  
         int zgs2 = 6; ;//助攻任务数  
         int lbs3 = 9; ;//篮板任务数  
@@ -225,7 +225,7 @@ public class TaskFromCanvas:PanelBase
         }
         if (mrglIn == 0)
         {
-            if (ggl >= gees)
+            if (ggl >= ggl2)
             {
                 Main.Find("TaskList/Makes/Content/MRGL/Info").gameObject.SetActive(true);
                 MRGL.interactable = true;
@@ -238,7 +238,7 @@ public class TaskFromCanvas:PanelBase
             }
             else
             {
-                MRGL.transform.Find("Text").GetComponent<Text>().text = (ggl).ToString() + "/" + (gees).ToString();
+                MRGL.transform.Find("Text").GetComponent<Text>().text = (ggl).ToString() + "/" + (ggl2).ToString();
                 MRGL.interactable = false;
             }
         }

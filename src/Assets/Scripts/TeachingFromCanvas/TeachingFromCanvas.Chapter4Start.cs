@@ -36,11 +36,11 @@ public partial class TeachingFromCanvas : PanelBase
         GameObject Chapter4 = Main.Find("Chapter4").gameObject;
 
         Transform Message1 = Main.Find("Chapter4/MsgPlan/MyMessage");
-        Text TxtMom1 = Main.Find("Chapter4/MsgPlan/MyMessage/bg/Text").GetComponent<Text>();
+        Text text1 = Main.Find("Chapter4/MsgPlan/MyMessage/bg/Text").GetComponent<Text>();
         Image RoleImg1 = Main.Find("Chapter4/MsgPlan/MyRole").GetComponent<Image>();
 
         Transform Message2 = Main.Find("Chapter4/MsgPlan/OtherMessage");
-        Text TxtSon2 = Main.Find("Chapter4/MsgPlan/OtherMessage/bg/Text").GetComponent<Text>();
+        Text text2 = Main.Find("Chapter4/MsgPlan/OtherMessage/bg/Text").GetComponent<Text>();
         Image RoleImg2 = Main.Find("Chapter4/MsgPlan/OtherRole").GetComponent<Image>();
 
         Chapter4.gameObject.SetActive(true);
@@ -53,9 +53,9 @@ public partial class TeachingFromCanvas : PanelBase
         btbg.GetComponent<Button>().onClick.RemoveAllListeners();
         btbg.GetComponent<Button>().onClick.AddListener(() =>
         {
-            PlanClick4(Chapter4, Message1, TxtMom1, RoleImg1, Message2, TxtSon2, RoleImg2);
+            PlanClick4(Chapter4, Message1, text1, RoleImg1, Message2, text2, RoleImg2);
         });
-        PlanClick4(Chapter4, Message1, TxtMom1, RoleImg1, Message2, TxtSon2, RoleImg2);
+        PlanClick4(Chapter4, Message1, text1, RoleImg1, Message2, text2, RoleImg2);
 
 
         if (Main.Find("Game/Background").gameObject.GetComponent<Button>()==null)
@@ -65,7 +65,7 @@ public partial class TeachingFromCanvas : PanelBase
             Main.Find("Game/Background").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             Main.Find("Game/Background").gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
-                PlanClick4(Chapter4, Message1, TxtMom1, RoleImg1, Message2, TxtSon2, RoleImg2);
+                PlanClick4(Chapter4, Message1, text1, RoleImg1, Message2, text2, RoleImg2);
             });
         }
         else
@@ -73,7 +73,7 @@ public partial class TeachingFromCanvas : PanelBase
             Main.Find("Game/Background").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             Main.Find("Game/Background").gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
-                PlanClick4(Chapter4, Message1, TxtMom1, RoleImg1, Message2, TxtSon2, RoleImg2);
+                PlanClick4(Chapter4, Message1, text1, RoleImg1, Message2, text2, RoleImg2);
             });
         }
 

@@ -15,11 +15,11 @@ public partial class TeachingFromCanvas : PanelBase
             obj.transform.SetParent(Tips, false);
         }
         int Index = 0;
-        ProtocolBytes PonrType = (ProtocolBytes)protoBase;
-        PonrType.GetString(Index, ref Index);
-        PonrType.GetInt(Index, ref Index);
-        int Type = PonrType.GetInt(Index, ref Index);
-        int Val = PonrType.GetInt(Index, ref Index);
+        ProtocolBytes protocol = (ProtocolBytes)protoBase;
+        protocol.GetString(Index, ref Index);
+        protocol.GetInt(Index, ref Index);
+        int Type = protocol.GetInt(Index, ref Index);
+        int Val = protocol.GetInt(Index, ref Index);
         string Msg = string.Empty;
         Button YesBtn = obj.transform.Find("Message/Yes").GetComponent<Button>();
         YesBtn.onClick.RemoveAllListeners();
@@ -234,14 +234,14 @@ public partial class TeachingFromCanvas : PanelBase
     {
         List<int> List = new List<int>();
         int Index = 0;
-        ProtocolBytes PonrType = (ProtocolBytes)protoBase;
-        PonrType.GetString(Index, ref Index);
-        PonrType.GetInt(Index, ref Index);
-        int val = PonrType.GetInt(Index, ref Index);
+        ProtocolBytes protocol = (ProtocolBytes)protoBase;
+        protocol.GetString(Index, ref Index);
+        protocol.GetInt(Index, ref Index);
+        int val = protocol.GetInt(Index, ref Index);
         for (int i = 0; i < val; i++)
         {
-            int RoleId = PonrType.GetInt(Index, ref Index);
-            string RoleName = PonrType.GetString(Index, ref Index);
+            int RoleId = protocol.GetInt(Index, ref Index);
+            string RoleName = protocol.GetString(Index, ref Index);
 
             bool boll = false;
             foreach (var info in Root.data.RoleInfoList)
@@ -287,11 +287,11 @@ public partial class TeachingFromCanvas : PanelBase
     public void Back_Chapter(ProtocolBase protoBase)
     {
         int Index = 0;
-        ProtocolBytes PonrType = (ProtocolBytes)protoBase;
-        PonrType.GetString(Index, ref Index);
-        PonrType.GetInt(Index, ref Index);
-        int Chapter = PonrType.GetInt(Index, ref Index);
-        int Type = PonrType.GetInt(Index, ref Index);
+        ProtocolBytes protocol = (ProtocolBytes)protoBase;
+        protocol.GetString(Index, ref Index);
+        protocol.GetInt(Index, ref Index);
+        int Chapter = protocol.GetInt(Index, ref Index);
+        int Type = protocol.GetInt(Index, ref Index);
 
 
         MainCanvas mainCanvas = GameObject.Find("Canvas").GetComponent<MainCanvas>();

@@ -1447,16 +1447,16 @@ public class MatchingRoom : PanelBase
         }
         if (info.Length > 35)
         {
-            string Nwosvalue = string.Empty;
-            Nwosvalue =  info.Substring(0, Mathf.Min(50, info.Length));
-            info = Nwosvalue;
+            string clipped = string.Empty;
+            clipped =  info.Substring(0, Mathf.Min(50, info.Length));
+            info = clipped;
             string Value = info.Replace(" ", string.Empty);
             if (Value.Length == 0)
             {
                 return;
             }
             
-            info = SensitiveWords(Nwosvalue);
+            info = SensitiveWords(clipped);
         }
         else
         {
