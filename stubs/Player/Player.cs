@@ -85,9 +85,9 @@ public static class Player
         }
     }
 
-    static int Seconds(string s)
+    static int FramesFor(string seconds)
     {
-        return (int)Math.Round(float.Parse(s, CultureInfo.InvariantCulture) / Engine.FrameTime);
+        return (int)Math.Round(float.Parse(seconds, CultureInfo.InvariantCulture) / Engine.FrameTime);
     }
 
     static void Run(string line)
@@ -99,7 +99,7 @@ public static class Player
         string[] w = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
         string cmd = w[0], rest = w.Length > 1 ? w[1] : "";
         if (cmd == "quit") { quit = true; return; }
-        if (cmd == "wait") { Frames(Seconds(rest)); return; }
+        if (cmd == "wait") { Frames(FramesFor(rest)); return; }
         if (cmd == "key")
             Input.SimulateKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), rest));
         else if (cmd == "show" && rest == "")
@@ -126,7 +126,7 @@ public static class Player
             switch (cmd)
             {
                 case "click": Engine.Click(go); break;
-                case "hold": Engine.PointerDown(go); Frames(Seconds(arg)); Engine.PointerUp(go); break;
+                case "hold": Engine.PointerDown(go); Frames(FramesFor(arg)); Engine.PointerUp(go); break;
                 case "type":
                     InputField f = go.GetComponent<InputField>();
                     f.text = arg;

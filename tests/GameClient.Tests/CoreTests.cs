@@ -46,7 +46,7 @@ public class CoreTests
     public void DispatcherHandsMessagesToTheirListenersOnNetMgrUpdateOnly()
     {
         List<string> got = new List<string>();
-        MsgDistribution.Delegate onA = proto => got.Add("A" + ((ProtocolBytes)proto).GetName());
+        MsgDistribution.Delegate onA = proto => got.Add("A" + proto.GetName());
         NetMgr.srvConn.msgDist.AddListener("SCA", onA);
         NetMgr.srvConn.msgDist.AddListener("SCB", proto => got.Add("B"));
         NetMgr.srvConn.msgDist.Enqueue(Message("SCA", 1));

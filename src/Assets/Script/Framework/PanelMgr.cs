@@ -28,7 +28,7 @@ public class PanelMgr : MonoBehaviour
         //皮肤
         if (!string.IsNullOrEmpty(panel.skinPath))
             skinPath = panel.skinPath;
-        panel.skin = (GameObject)Instantiate(Resources.Load<GameObject>(skinPath));
+        panel.skin = Instantiate(Resources.Load<GameObject>(skinPath));
         panel.skin.transform.SetParent(canvas.transform.Find(panel.layer.ToString()), false);
         panel.OnShowing();
     }

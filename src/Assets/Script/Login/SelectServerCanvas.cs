@@ -39,11 +39,10 @@ public class SelectServerCanvas : PanelBase
         Close();
         //老玩家(-1)由LoadingCanvas按教学进度进入(2)，新玩家(0)直接进入第一章教学
         PanelMgr.instance.OpenPanel<LoadingCanvas>(string.Empty, data, val == -1 ? 2 : val);
-        GameObject globalObb = GameObject.Find("Root");
-        if (globalObb != null)
+        GameObject root = GameObject.Find("Root");
+        if (root != null)
         {
-            Music globalObj = globalObb.GetComponent<Music>();
-            globalObj.PlayEffectMusic(0);
+            root.GetComponent<Music>().PlayEffectMusic((int)EffectMusicType.OnClick);
         }
     }
 

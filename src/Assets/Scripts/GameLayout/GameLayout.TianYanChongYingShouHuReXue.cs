@@ -109,7 +109,7 @@ public partial class GameLayout : PanelBase
     //热血（主动技）：两分区持球、摆脱盯防，灌篮的三张手牌（加速、跳跃、投篮）可用任意红色手牌替代
     void REXUE(int Parameter)
     {
-        int i = 0;
+        int raisedCount = 0;
         foreach (Transform child in MySelfCard)
         {
             if (child.position.y > MoveHeigth)//复原
@@ -123,10 +123,10 @@ public partial class GameLayout : PanelBase
             {
                 child.GetComponent<Button>().onClick.AddListener(() => { LINGDONGGUANLAN_CardClick(child, 3); });
                 child.Find("CardName").GetComponent<Image>().color = new Color(1f, 1f, 1f);
-                if (i < 3)
+                if (raisedCount < 3)
                 {
                     child.transform.position = new Vector3(child.transform.position.x, child.transform.position.y + 20 * (Screen.width / 1334f), child.transform.position.z);
-                    i++;
+                    raisedCount++;
                 }
             }
             else
@@ -151,7 +151,7 @@ public partial class GameLayout : PanelBase
                     SystemHint.Find("Yes").GetComponent<Button>().interactable = false;
                     SystemHint.Find("Message").GetComponent<Text>().text = "未摆脱盯防不能发动技能，点击取消继续出牌！";
                 }
-                else if (i < 3)
+                else if (raisedCount < 3)
                 {
                     SystemHint.Find("Yes").GetComponent<Button>().interactable = false;
                     SystemHint.Find("Message").GetComponent<Text>().text = "红色手牌不足三张不能发动技能，点击取消继续出牌！";
@@ -218,8 +218,7 @@ public partial class GameLayout : PanelBase
         GameObject root = GameObject.Find("Root");
         if (root != null)
         {
-            Music music = root.GetComponent<Music>();
-            music.PlayEffectMusic(22);
+            root.GetComponent<Music>().PlayEffectMusic(22);
         }
     }
     #endregion

@@ -27,11 +27,10 @@ public class TechFromCanvas : PanelBase
     {
         base.OnShowing();
 
-        Transform skintransform = skin.transform;
         Main = skin.transform;
-        exit = skintransform.Find("Close").GetComponent<Button>();
+        exit = Main.Find("Close").GetComponent<Button>();
         exit.onClick.AddListener(OnCloseClick);
-        mask = skintransform.Find("Mask").GetComponent<Button>();
+        mask = Main.Find("Mask").GetComponent<Button>();
         mask.onClick.AddListener(OnCloseClick);
 
         //四个教学章节
@@ -55,8 +54,7 @@ public class TechFromCanvas : PanelBase
         GameObject root = GameObject.Find("Root");
         if (root != null)
         {
-            Music music = root.GetComponent<Music>();
-            music.PlayEffectMusic(0);
+            root.GetComponent<Music>().PlayEffectMusic((int)EffectMusicType.OnClick);
         }
     }
     public void OnCloseClick()

@@ -34,7 +34,7 @@ public partial class TeachingFromCanvas : PanelBase
         GameObject rootObj = GameObject.Find("Root");
         if (rootObj != null)
         {
-            rootObj.GetComponent<Music>().PlayEffectMusic(0);
+            rootObj.GetComponent<Music>().PlayEffectMusic((int)EffectMusicType.OnClick);
         }
     }
 
