@@ -241,7 +241,7 @@ public class RoomList : PanelBase
             {
                 roomInfo[i] = new RoomListInfo();
             }
-            if (roomInfo[i] != null)
+            else
             {
                 roomInfo[i].LevelLimit = 0;
                 roomInfo[i].Max_Min = 0;
