@@ -234,6 +234,12 @@ public class MatchTests
             Assert.Equal(new[] { "1001", "1" }, game.Received("CSRoom_QuitOutCard").Fields);
             Assert.True(game.WaitFor(() => !Shown(game, "Player1/TimeProgressBar")));
             Assert.Single(game.Sent("CSRoom_MoveHoldBall"));
+            // the pass-ball tip asks the same: Yes serves to the player it names
+            game.Server.Push("SCRoom_PassBallTip I:1001 I:1002 I:15 I:1 I:1001 I:1 I:-1");
+            Assert.True(game.Shows(Hint + "Message", "是否发球?"));
+            game.Click(Hint + "Yes");
+            Assert.True(game.WaitFor(() => game.Sent("CSRoom_MoveHoldBall").Count == 2));
+            Assert.Equal(new[] { "1001", "1002" }, game.Sent("CSRoom_MoveHoldBall")[1].Fields);
         }
     }
 

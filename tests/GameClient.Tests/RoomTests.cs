@@ -31,10 +31,10 @@ static class Rooms
         return $" I:{id} S:{name} I:1 I:30 I:0 I:3 I:0 I:10 I:3 I:{seat} I:{master} I:{ready} I:10 I:3 I:0 I:0 I:0 I:0 I:3 I:0 I:0";
     }
 
-    // SCLogic_GetPlayerFriend's online friend: ID, name, VIP, level, head, state 1, flee, total, 23 counts (3 players each kind).
-    public static string Friend(int id, string name, int level, int head = 1)
+    // SCLogic_GetPlayerFriend's online friend: ID, name, VIP, level, head, state 1, flee, total, 23 counts (3 players each kind, unless given).
+    public static string Friend(int id, string name, int level, int head = 1, int diamonds = 500, int diamondPlayers = 3)
     {
-        return $" I:{id} S:{name} I:0 I:{level} I:{head} I:1 I:0 I:10 I:100 I:10 I:5 I:0 I:100 I:0 I:0 I:0 I:100 I:0 I:0 I:0 I:1000 I:500 I:3 I:3 I:3 I:3 I:3 I:0 I:0 I:3 I:0";
+        return $" I:{id} S:{name} I:0 I:{level} I:{head} I:1 I:0 I:10 I:100 I:10 I:5 I:0 I:100 I:0 I:0 I:0 I:100 I:0 I:0 I:0 I:1000 I:{diamonds} I:3 I:3 I:{diamondPlayers} I:3 I:3 I:0 I:0 I:3 I:0";
     }
 
     public static bool Shown(Game game, string panel) { return game.Has(panel.TrimEnd('/')); }
@@ -148,9 +148,10 @@ public class RoomListTests
             game.Click(Rooms.List + "CreatRoom/CreatBtn");
             Assert.Empty(game.Sent("CSLogic_CreatRoom"));
             game.Type(Rooms.List + "CreatRoom/RoomID", "2011");
+            game.Find(Rooms.List + "CreatRoom/DontTalk").GetComponent<Toggle>().isOn = true;  // no talk: the room's type
             game.Frames(0.1f);
             game.Click(Rooms.List + "CreatRoom/CreatBtn");
-            game.Received("CSLogic_CreatRoom");
+            Assert.Equal("1", game.Received("CSLogic_CreatRoom").Fields[5]);
             Assert.True(game.WaitFor(() => game.Has(Rooms.List + "Message(Clone)")));
             Assert.Equal("创建房间与自己等级不符合！", game.Text(Rooms.List + "Message(Clone)/Message/Body/Text"));
             Assert.False(Rooms.Shown(game, Rooms.Room));
@@ -413,9 +414,12 @@ public class MatchingRoomTests
 public class RoomTests
 {
     // Quick enter from the classic room list into room 3001 (levels 15-29) with these players.
-    static Game Open(string players, params string[] lines)
+    static Game Open(string players, params string[] lines) { return Open(1, players, lines); }
+
+    // The same into a room of this type (1 classic, 2 diamond, 3 arena).
+    static Game Open(int type, string players, params string[] lines)
     {
-        Game game = new Game(Rooms.User(20).Concat(new[] { "CSLogic_GetRoomInfo => SCLogic_GetRoomInfo $I1 I:1 I:3001 I:20 " + players }).Concat(lines).ToArray());
+        Game game = new Game(Rooms.User(20).Concat(new[] { $"CSLogic_GetRoomInfo => SCLogic_GetRoomInfo $I1 I:{type} I:3001 I:20 " + players }).Concat(lines).ToArray());
         Rooms.EnterLobby(game);
         game.Click(Rooms.Lobby + "b_ClassicRoom");
         game.Click(Rooms.List + "Bottom/QuickJoinRoom");
@@ -561,6 +565,24 @@ public class RoomTests
             Assert.True(game.WaitFor(() => game.Sent("CSLogic_InvitationFriend").Count == 2));
             game.Click(Rooms.Room + "Right/InviteFriend");
             Assert.True(game.WaitFor(() => game.Sent("CSLogic_GetFriendInfo").Count == asked + 2));
+        }
+    }
+
+    [Fact]
+    public void ADiamondRoomInvitesNoFriendWithoutDiamondPlayersOrDiamonds()
+    {
+        string friends = "CSLogic_GetFriendInfo => SCLogic_GetPlayerFriend $I1 I:2" + Rooms.Friend(2001, "Ally", 25, diamondPlayers: 0) + Rooms.Friend(2002, "Bea", 25, diamonds: 100);
+        using (Game game = Open(2, MasterAndRival, friends))
+        {
+            Rooms.Hold(game, Rooms.Room + "Body/BackGround4");
+            string content = Rooms.Room + "Friend/FriendList/Mask/Content";
+            Assert.True(game.WaitFor(() => game.Has(content + "/RoomFriendList(Clone)")));
+            Engine.Click(Rooms.Child(game, content, 0).Find("Button").gameObject);
+            Assert.Equal("该好友今天可用钻石场球员不足3人，不能进入钻石场", game.Text(Rooms.Room + "Prompt(Clone)/Text"));
+            game.Click(Rooms.Room + "Prompt(Clone)/Yes");
+            Engine.Click(Rooms.Child(game, content, 1).Find("Button").gameObject);
+            Assert.Equal("该好友今天可用钻石不足300，不能进入钻石场", game.Text(Rooms.Room + "Prompt(Clone)/Text"));
+            Assert.Empty(game.Sent("CSLogic_InvitationFriend"));
         }
     }
 

@@ -30,6 +30,9 @@ public class TaskTests
             Assert.False(game.Has(Tasks + "Message(Clone)/GetRole/Mask"));   // the card turns first
             game.Frames(1.2f);
             Assert.Equal("获得球员！\nUFO", game.Text(Tasks + "Message(Clone)/GetRole/Text"));
+            Sprite other = Resources.Load<Sprite>("Image/BackuGrondImage/2");
+            game.Find(Tasks + "Message(Clone)/GetRole").GetComponent<GetRoleAnimation>().SetRoleImage(other);
+            Assert.Same(other, game.Find(Tasks + "Message(Clone)/GetRole/RoleCard/role").GetComponent<Image>().sprite);
             game.Click(Tasks + "Message(Clone)/GetRole/Mask");
             Assert.False(game.Has(Tasks + "Message(Clone)/GetRole"));
             game.Click(Tasks + "Message(Clone)/Message/Yes");

@@ -1360,7 +1360,7 @@ public class Room : PanelBase
                                         return;
                                     }
                                 }
-                                else if (Root.data.matcRoom.RoomType == 2)
+                                else if (Root.data.matcRoom.RoomType == 3)
                                 {
                                     if (user.Level < 25)
                                     {
@@ -1381,7 +1381,7 @@ public class Room : PanelBase
                                         return;
                                     }
                                 }
-                                else if (Root.data.matcRoom.RoomType == 3)
+                                else if (Root.data.matcRoom.RoomType == 2)
                                 {
                                     if (user.Level < 25)
                                     {
@@ -1392,7 +1392,7 @@ public class Room : PanelBase
                                         Main.Find("Prompt(Clone)/Yes").GetComponent<Button>().onClick.AddListener(() => { Yes_btn(-1); });
                                         return;
                                     }
-                                    if (user.roleArenaNumber < 3)
+                                    if (user.roleMasonryNumber < 3)
                                     {
                                         GameObject obj = Resources.Load<GameObject>("Other/Prompt");
                                         var Prompt = GameObject.Instantiate(obj);

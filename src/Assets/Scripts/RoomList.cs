@@ -452,7 +452,6 @@ public class RoomList : PanelBase
         {
             data.matcRoom.CantTalk = 1;
         }
-        data.matcRoom.CantTalk = 0;
 
         //连接服务器创建房间
         int type = data.matcRoom.CantTalk;

@@ -183,13 +183,13 @@ public partial class GameLayout : PanelBase
                         SystemHint.Find("Yes").GetComponent<Button>().interactable = true;
                         SystemHint.Find("Yes").GetComponent<Button>().onClick.AddListener(delegate ()
                         {
-                            No_Btn(Quit_protocol, "取消转换球权");
+                            Yes_Btn(PromptVal, Send_protocol);
                         });
                         SystemHint.Find("No").GetComponent<Button>().onClick.RemoveAllListeners();
                         SystemHint.Find("No").GetComponent<Button>().interactable = true;
                         SystemHint.Find("No").GetComponent<Button>().onClick.AddListener(delegate ()
                         {
-                            Yes_Btn(PromptVal, Send_protocol);
+                            No_Btn(Quit_protocol, "取消转换球权");
                         });
                     }
                 }

@@ -29,6 +29,7 @@ public class GetRoleAnimation : MonoBehaviour
         light = transform.Find("light").gameObject;
         whiteCard = transform.Find("whiteCard").gameObject;
         RoleCard = transform.Find("RoleCard").gameObject;
+        RoleImage = transform.Find("RoleCard/role").GetComponent<Image>();
         Stars = transform.Find("Stars");
         text = transform.Find("Text").GetComponent<Text>();
         Mask = transform.Find("Mask").GetComponent<Button>();
